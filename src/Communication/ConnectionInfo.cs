@@ -1,0 +1,21 @@
+namespace EnOceanTools.Communication
+{
+	public sealed partial class ConnectionInfo
+	{
+		/// <summary>
+		/// Connection state with an error message that explains a failure.
+		/// </summary>
+		private readonly ConnectionStatus _state;
+		private readonly string errorMessage;
+
+		public ConnectionStatus ConnectionState
+		{
+			get;
+		}
+
+		public string ErrorMessage
+		{
+			get;
+		}
+	}
+}

@@ -1,0 +1,33 @@
+using System;
+using System.Diagnostics.CodeAnalysis;
+using System.IO.Ports;
+using NModbus.IO;
+
+namespace EnOceanTools.Communication
+{
+	/// <summary>
+	/// Wraps a SerialPort as the NModbus stream resource, so Modbus traffic runs over the serial
+	/// link.
+	/// </summary>
+	public class SerialPortAdapter : IStreamResource, IDisposable
+	{
+		private SerialPort serial;
+
+		public int InfiniteTimeout
+		{
+			get;
+		}
+
+		public int ReadTimeout
+		{
+			get;
+			set;
+		}
+
+		public int WriteTimeout
+		{
+			get;
+			set;
+		}
+	}
+}

@@ -1,0 +1,13 @@
+using System.Collections.Generic;
+using System.Windows.Data;
+
+namespace EnOceanTools.Converters
+{
+    /// <summary>
+    /// Maps a signal level to an image path for display.
+    /// </summary>
+    public class SignalToImageConverter : IValueConverter
+    {
+        readonly Dictionary<int, string> dic;
+    }
+}

@@ -1,0 +1,20 @@
+namespace EnOceanTools.Data.Generic
+{
+	/// <summary>
+	/// Also exposes the document untyped through the non-generic interface for callers that lack T.
+	/// </summary>
+	public class DocumentContainer<T> : IDocumentContainer<T>, IDocumentContainer
+	{
+		private readonly IDocument<T> document;
+
+		public IDocument<T> Document
+		{
+			get;
+		}
+
+		object IDocumentContainer.Document
+		{
+			get;
+		}
+	}
+}

@@ -1,0 +1,10 @@
+namespace EnOceanTools.Data.Generic
+{
+    /// <summary>
+    /// Typed counterpart of the untyped document container.
+    /// </summary>
+    public interface IDocumentContainer<T>
+    {
+        IDocument<T> Document { get; }
+    }
+}

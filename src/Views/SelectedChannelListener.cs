@@ -1,0 +1,37 @@
+using EnOceanTools.Resources;
+using Firvena.Gateway.EnOcean.Eep.Messages.Core;
+using Firvena.Gateway.EnOcean.Eep.Profiles;
+using Firvena.Gateway.EnOcean.Modbus;
+using System;
+using System.Collections.Generic;
+
+namespace EnOceanTools.Views
+{
+    /// <summary>
+    /// Holds the current channel selection that the tables and interpreters share.
+    /// </summary>
+    public class SelectedChannelListener : ISelectedChannelListener
+    {
+        private bool empty;
+        private int firstSelectedChannel;
+        private IReadOnlyList<int> selectedChannels;
+
+        /// <summary>
+        /// Meaningful only while Count is above zero.
+        /// </summary>
+        public int FirstSelectedChannel { get { return firstSelectedChannel; } private set { firstSelectedChannel = value; } }
+        public IReadOnlyList<int> SelectedChannels { get { return selectedChannels; } private set { selectedChannels = value; } }
+        /// <summary>
+        /// An unset list counts as zero, so Count can be read before any selection is made.
+        /// </summary>
+        public int Count { get { return selectedChannels != null ? selectedChannels.Count : 0; } }
+
+        /// <summary>
+        /// Raised when the selection changes. SelectionCleared is raised separately when it is
+        /// emptied.
+        /// </summary>
+        public event EventHandler SelectionChanged2;
+        public event EventHandler SelectionCleared;
+    }
+
+}
