@@ -24,7 +24,7 @@ namespace EnOceanTools
 		/// Created once in the static initializer and handed out by the static AboutDataProvider
 		/// property.
 		/// </summary>
-		private static readonly IAboutDataProvider aboutDataProvider = new AboutInfoProvider();
+		private static readonly IAboutDataProvider aboutDataProvider = new AboutAssemblyDataProvider();
 
 		public ApplicationSettingsBase SettingsProvider { get; private set; }
 		public ICommunicator Communicator { get; private set; }

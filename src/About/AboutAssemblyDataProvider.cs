@@ -1,5 +1,4 @@
 using System;
-using Nortaza.About;
 
 namespace EnOceanTools.About
 {

@@ -49,8 +49,8 @@ namespace EnOceanTools.Communication
 		/// Separate events report status changes and disconnects for listeners that do not use
 		/// PropertyChanged.
 		/// </summary>
-		public event StatusChangedHandler StatusChanged2;
-		public event DisconnectedHandler OnDisconnected;
+		public event ConnectedEventHandler StatusChanged;
+		public event DisconnectedEventHandler OnDisconnected;
 
 		private readonly object lockObject;
 		private CommCounters counters;
@@ -59,7 +59,10 @@ namespace EnOceanTools.Communication
 		private ConnectionInfo status;
 		private readonly ApplicationSettingsBase settingsProvider;
 		private PropertyChangedEventHandler propertyChanged;
-		private StatusChangedHandler statusChanged;
-		private DisconnectedHandler onDisconnected;
-	}
+		private ConnectedEventHandler statusChanged;
+		private DisconnectedEventHandler onDisconnected;
+	
+		public System.Threading.Tasks.Task ConnectAsync() { throw new System.NotImplementedException(); }
+		public void Disconnect() { }
+}
 }

@@ -5,10 +5,10 @@ namespace EnOceanTools.Communication
 		/// <summary>
 		/// Connection state with an error message that explains a failure.
 		/// </summary>
-		private readonly ConnectionStatus _state;
+		private readonly ConnectionStates _state;
 		private readonly string errorMessage;
 
-		public ConnectionStatus ConnectionState
+		public ConnectionStates ConnectionState
 		{
 			get;
 		}

@@ -17,7 +17,7 @@ namespace EnOceanTools.Communication
         /// <summary>
         /// Raised when the connection status changes, not when data arrives.
         /// </summary>
-        event OnReceiveData StatusChanged;
-        event OnDisconnectedEvent OnDisconnected;
+        event ConnectedEventHandler StatusChanged;
+        event DisconnectedEventHandler OnDisconnected;
     }
 }

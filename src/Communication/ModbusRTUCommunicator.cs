@@ -14,5 +14,11 @@ namespace EnOceanTools.Communication
         readonly IModbusSerialMaster modbusMaster;
         readonly object synchronizor;
         byte slaveAddress;
-    }
+    
+		protected override void InitConnection() { }
+		protected override void FinalizeConnection() { }
+		protected override void OnSettingsChanged(object sender, System.ComponentModel.PropertyChangedEventArgs e) { }
+		public ushort[] ReadHoldingRegisters(ushort startAddress, ushort numberOfPoints) { return null; }
+		public void WriteMultipleRegisters(ushort startAddress, ushort[] data) { }
+}
 }

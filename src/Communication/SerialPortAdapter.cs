@@ -29,5 +29,10 @@ namespace EnOceanTools.Communication
 			get;
 			set;
 		}
-	}
+	
+		public void DiscardInBuffer() { }
+		public int Read(byte[] buffer, int offset, int count) { return 0; }
+		public void Write(byte[] buffer, int offset, int count) { }
+		public void Dispose() { }
+}
 }

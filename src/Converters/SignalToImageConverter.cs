@@ -9,5 +9,8 @@ namespace EnOceanTools.Converters
     public class SignalToImageConverter : IValueConverter
     {
         readonly Dictionary<int, string> dic;
-    }
+    
+		public object Convert(object value, System.Type targetType, object parameter, System.Globalization.CultureInfo culture) { return null; }
+		public object ConvertBack(object value, System.Type targetType, object parameter, System.Globalization.CultureInfo culture) { return null; }
+}
 }

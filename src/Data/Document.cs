@@ -11,6 +11,12 @@ namespace EnOceanTools.Data
 		private readonly T _content;
 		private readonly UndoRedoHistory<T> _undoRedoHistory;
 
+		protected Document(T content)
+		{
+			Content = content;
+			UndoRedoHistory = new UndoRedoHistory<T>(content);
+		}
+
 		public string FileName
 		{
 			get;

@@ -1,6 +1,5 @@
 using System.IO;
 using System.Xml.Serialization;
-using Nortaza.Xml.Serialization;
 
 namespace EnOceanTools.Data
 {

@@ -1,7 +1,5 @@
 using System;
 using System.Xml.Serialization;
-using Nortaza.Collections.Specialized;
-using Nortaza.Gateway.Devices;
 
 namespace EnOceanTools.Data
 {

@@ -1,4 +1,3 @@
-using Nortaza.Exceptions;
 
 namespace EnOceanTools.Data
 {

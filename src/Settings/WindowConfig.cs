@@ -1,7 +1,6 @@
 using System;
 using System.Windows;
 using System.Xml.Serialization;
-using Nortaza.Exceptions;
 
 namespace EnOceanTools.Settings
 {

@@ -12,5 +12,7 @@ namespace UndoRedo
 		private List<IMemento<T>> mementos;
 
 		public int Size { get; }
-	}
+	
+		public IMemento<T> Apply(T target) { return null; }
+}
 }

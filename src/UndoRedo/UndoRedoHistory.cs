@@ -26,5 +26,13 @@ namespace UndoRedo
 		public bool SupportRedo { get; set; }
 		public bool CanUndo { get; }
 		public bool CanRedo { get; }
-	}
+	
+		public UndoRedoHistory(T subject, int capacity = 100)
+		{
+			this.subject = subject;
+			undoStack = new RoundStack<IMemento<T>>(capacity);
+			redoStack = new RoundStack<IMemento<T>>(capacity);
+			SupportRedo = true;
+		}
+}
 }

@@ -21,5 +21,12 @@ namespace EnOceanTools.Views
         public bool CanPaste { get; }
         public bool CanCut { get; }
         public bool CanDelete { get; }
-  }
+  
+		public void Undo() { }
+		public void Redo() { }
+		public void Copy() { }
+		public void Paste() { }
+		public void Cut() { }
+		public void Delete() { }
+}
 }

@@ -2,7 +2,6 @@ using EnOceanTools.Converters;
 using EnOceanTools.Properties;
 using EnOceanTools.Resources;
 using Firvena.Gateway;
-using Firvena.Gateway.EnOcean.Eep.Messages.Core;
 using Firvena.Gateway.EnOcean.Modbus;
 using Firvena.Gateway.EnOcean.Modbus.EnOcModbus;
 using System.Collections.ObjectModel;
@@ -182,8 +181,20 @@ namespace EnOceanTools.Views
             #region events
             public event PropertyChangedEventHandler PropertyChanged;
             #endregion
+
+            private void ownNotifyPropertyChanged([CallerMemberName] string propertyName = null)
+            {
+                PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(propertyName));
+            }
         }
         #endregion // Private data members and methods
 
-    }
+    
+		public void Undo() { }
+		public void Redo() { }
+		public void Copy() { }
+		public void Paste() { }
+		public void Cut() { }
+		public void Delete() { }
+}
 }

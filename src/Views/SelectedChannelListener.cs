@@ -1,6 +1,4 @@
 using EnOceanTools.Resources;
-using Firvena.Gateway.EnOcean.Eep.Messages.Core;
-using Firvena.Gateway.EnOcean.Eep.Profiles;
 using Firvena.Gateway.EnOcean.Modbus;
 using System;
 using System.Collections.Generic;
@@ -30,8 +28,11 @@ namespace EnOceanTools.Views
         /// Raised when the selection changes. SelectionCleared is raised separately when it is
         /// emptied.
         /// </summary>
-        public event EventHandler SelectionChanged2;
+        public event EventHandler SelectionChanged;
         public event EventHandler SelectionCleared;
-    }
+    
+		public void NotifySelectionChanged(object sender, int selectedChannel) { }
+		public void NotifySelectionChanged(object sender, IList<int> selectedChannels) { }
+}
 
 }

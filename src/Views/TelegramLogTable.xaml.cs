@@ -4,7 +4,6 @@ using Firvena.Gateway;
 using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
-using Firvena.Gateway.EnOcean.Serial.Esp3;
 using System.Windows.Controls;
 using System.Collections.ObjectModel;
 using System.Windows;
@@ -65,6 +64,8 @@ namespace EnOceanTools.Views
                 // No write is pending at construction.
                 this.writeAction = null;
             }
-        }
+        
+            public void Add(TelegramLogItem item) { }
+}
     }
 }

@@ -136,6 +136,11 @@ namespace EnOceanTools.Views
             #region INotifyPropertyChanged implementation
             public event PropertyChangedEventHandler PropertyChanged;
             #endregion // INotifyPropertyChanged implementation
+
+            private void ownNotifyPropertyChanged([CallerMemberName] string propertyName = null)
+            {
+                PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(propertyName));
+            }
         }
 
         #region Private Data Members
@@ -153,6 +158,13 @@ namespace EnOceanTools.Views
         private ObservableCollection<TxChannelViewM> channels;
         private IEnumerable<ResponseOption> responseOptionItemsSource;
         #endregion
-    }
+    
+		public void Undo() { }
+		public void Redo() { }
+		public void Copy() { }
+		public void Paste() { }
+		public void Cut() { }
+		public void Delete() { }
+}
 
 }

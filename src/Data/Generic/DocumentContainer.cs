@@ -7,6 +7,11 @@ namespace EnOceanTools.Data.Generic
 	{
 		private readonly IDocument<T> document;
 
+		public DocumentContainer(IDocument<T> document)
+		{
+			Document = document;
+		}
+
 		public IDocument<T> Document
 		{
 			get;
@@ -14,7 +19,7 @@ namespace EnOceanTools.Data.Generic
 
 		object IDocumentContainer.Document
 		{
-			get;
+			get { return Document; }
 		}
 	}
 }

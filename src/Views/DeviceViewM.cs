@@ -1,0 +1,6 @@
+namespace EnOceanTools.Views
+{
+	public class DeviceViewM : TreeViewItemBase
+	{
+	}
+}

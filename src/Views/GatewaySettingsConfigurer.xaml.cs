@@ -1,0 +1,8 @@
+using System.Windows.Controls;
+
+namespace EnOceanTools.Views
+{
+	public partial class GatewaySettingsConfigurer : UserControl
+	{
+	}
+}
