@@ -55,6 +55,43 @@ namespace EnOceanTools
 			}
 		}
 
+		/// <summary>
+		/// A second instance finds the mutex taken and shuts down at once.
+		/// </summary>
+		protected override void OnStartup(StartupEventArgs e)
+		{
+			base.OnStartup(e);
+			singleInstanceMutex = new Mutex(true, "EnOceanTools.SingleInstance", out bool createdNew);
+			if (!createdNew)
+			{
+				singleInstanceMutex = null;
+				Shutdown();
+				return;
+			}
+			settings = EnOceanTools.Properties.Settings.Default;
+			new PortableSettings(settings);
+			SettingsProvider = settings;
+			var modbusCommunicator = new ModbusRTUCommunicator(settings);
+			communicator = modbusCommunicator;
+			Communicator = communicator;
+			gateway = new GatewayFactory().CreateInterpretedEnOceanModbus(modbusCommunicator);
+			documentContainer = new GatewayDocumentContainer(new GatewayDocument((IInterpretedEnOceanModbusGateway)gateway));
+			MainWindow = new MainWindow(communicator, documentContainer, gateway, false);
+			MainWindow.Show();
+		}
+
+		protected override void OnExit(ExitEventArgs e)
+		{
+			if (singleInstanceMutex != null)
+			{
+				communicator.Disconnect();
+				settings.Save();
+				singleInstanceMutex.ReleaseMutex();
+				singleInstanceMutex.Dispose();
+			}
+			base.OnExit(e);
+		}
+
 		public static IApp CurrentApp
 		{
 			get

@@ -1,4 +1,6 @@
 using System;
+using System.IO;
+using System.Reflection;
 
 namespace EnOceanTools.About
 {
@@ -7,6 +9,23 @@ namespace EnOceanTools.About
 	/// </summary>
 	public class AboutAssemblyDataProvider : IAboutDataProvider
 	{
+
+		/// <summary>
+		/// Reads the texts from the attributes of the entry assembly.
+		/// </summary>
+		public AboutAssemblyDataProvider()
+		{
+			Assembly assembly = Assembly.GetEntryAssembly() ?? Assembly.GetExecutingAssembly();
+			ExePath = Environment.ProcessPath;
+			ExeDirectory = AppDomain.CurrentDomain.BaseDirectory;
+			Title = assembly.GetCustomAttribute<AssemblyTitleAttribute>()?.Title;
+			Version = assembly.GetName().Version?.ToString();
+			Description = assembly.GetCustomAttribute<AssemblyDescriptionAttribute>()?.Description;
+			ReleaseDate = File.GetLastWriteTime(assembly.Location).ToShortDateString();
+			Product = assembly.GetCustomAttribute<AssemblyProductAttribute>()?.Product;
+			Copyright = assembly.GetCustomAttribute<AssemblyCopyrightAttribute>()?.Copyright;
+			Company = assembly.GetCustomAttribute<AssemblyCompanyAttribute>()?.Company;
+		}
 		public string ExeDirectory
 		{
 			get;

@@ -14,6 +14,13 @@ namespace EnOceanTools.Data
 		private readonly string _progressLabel;
 		private readonly int _percentage;
 
+		public ProgressInfo(string workLabel, string progressLabel, int percentage)
+		{
+			WorkLabel = workLabel;
+			ProgressLabel = progressLabel;
+			Percentage = percentage;
+		}
+
 		public string WorkLabel
 		{
 			get;

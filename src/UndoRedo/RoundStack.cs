@@ -16,11 +16,11 @@ namespace UndoRedo
 		public bool IsFull { get; }
 		public int Count { get; }
 		public int Capacity { get; }
-	
+
 		public RoundStack(int capacity)
 		{
 			items = new T[capacity];
 			Capacity = capacity;
 		}
-}
+	}
 }

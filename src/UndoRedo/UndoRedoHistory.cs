@@ -26,7 +26,7 @@ namespace UndoRedo
 		public bool SupportRedo { get; set; }
 		public bool CanUndo { get; }
 		public bool CanRedo { get; }
-	
+
 		public UndoRedoHistory(T subject, int capacity = 100)
 		{
 			this.subject = subject;
@@ -34,5 +34,5 @@ namespace UndoRedo
 			redoStack = new RoundStack<IMemento<T>>(capacity);
 			SupportRedo = true;
 		}
-}
+	}
 }

@@ -1,6 +1,10 @@
+using System;
+using System.Collections.Generic;
 using System.Diagnostics.CodeAnalysis;
+using System.Linq;
 using System.IO.Ports;
 using System.Windows;
+using System.Windows.Controls;
 using EnOceanTools.Communication;
 
 namespace EnOceanTools.Views
@@ -22,5 +26,33 @@ namespace EnOceanTools.Views
         static StopBits[] stopBits = {StopBits.One, StopBits.OnePointFive, StopBits.Two};
         readonly ICommunicator communicator;
         readonly IMySettings settings;
+
+        public CommSettingWindow()
+        {
+            InitializeComponent();
+            Title = CustomCommands.CommunicationSettings.Text;
+            SizeToContent = SizeToContent.WidthAndHeight;
+            communicator = App.CurrentApp.Communicator;
+            settings = App.CurrentApp.SettingsProvider;
+            CheckBox_IsUsb.Content = "USB";
+            CheckBox_IsUsb.IsChecked = settings.IsUsb;
+            CheckBox_IsUsb.Click += (s, e) => settings.IsUsb = CheckBox_IsUsb.IsChecked == true;
+            Fill(ComboBox_BaudRate, baudRates, settings.BaudRate, v => settings.BaudRate = v);
+            Fill(ComboBox_DataBits, dataBits, settings.DataBits, v => settings.DataBits = v);
+            Fill(ComboBox_Parity, Enum.GetValues<Parity>(), settings.Parity, v => settings.Parity = v);
+            Fill(ComboBox_StopBits, stopBits, settings.StopBits, v => settings.StopBits = v);
+            Fill(ComboBox_SlaveAddress, Enumerable.Range(1, 247).Select(a => (byte)a), settings.SlaveAddress, v => settings.SlaveAddress = v);
+            Closed += (s, e) => settings.Save();
+        }
+
+        /// <summary>
+        /// Offers the items, selects the current value and writes a choice back to the settings.
+        /// </summary>
+        static void Fill<T>(ComboBox comboBox, IEnumerable<T> items, T value, Action<T> write)
+        {
+            comboBox.ItemsSource = items;
+            comboBox.SelectedItem = value;
+            comboBox.SelectionChanged += (s, e) => write((T)comboBox.SelectedItem);
+        }
     }
 }

@@ -12,5 +12,21 @@ namespace EnOceanTools.Views
         readonly MainWindow window;
         readonly MainWindow editor;
         IGateway gateway;
+
+        /// <summary>
+        /// Prepares an editor window on the given document, owned by the window that opens it.
+        /// </summary>
+        public DocumentEditor(MainWindow window, IGateway gateway, EnOceanTools.Data.IDocumentContainer documentContainer)
+        {
+            this.window = window;
+            this.gateway = gateway;
+            editor = new MainWindow(window.Communicator, documentContainer, gateway, true) { Owner = window };
+        }
+
+        public MainWindow Show()
+        {
+            editor.Show();
+            return editor;
+        }
     }
 }

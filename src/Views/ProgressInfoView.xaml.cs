@@ -26,5 +26,31 @@ namespace EnOceanTools.Views
 		/// Public delegate field, not an event, so any holder can assign or invoke it directly.
 		/// </summary>
 		public EventHandler Cancelled;
+
+		public ProgressInfoView()
+		{
+			InitializeComponent();
+			Btn_Cancel.Click += (s, e) =>
+			{
+				CancellationTokenSource?.Cancel();
+				Cancelled?.Invoke(this, EventArgs.Empty);
+			};
+			Loaded += (s, e) => TextBlock_Operation.Text = OperationText;
+			Closed += (s, e) => isClosed = true;
+		}
+
+		/// <summary>
+		/// Shows the label and percentage of the running operation; ignored once the view is closed.
+		/// </summary>
+		public void ShowProgress(EnOceanTools.Data.ProgressInfo progressInfo)
+		{
+			if (isClosed)
+			{
+				return;
+			}
+			TextBlock_Operation.Text = progressInfo.WorkLabel;
+			TextBlock_Progress.Text = progressInfo.ProgressLabel;
+			ProressBar_Progress.Value = progressInfo.Percentage;
+		}
 	}
 }
