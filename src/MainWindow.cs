@@ -99,7 +99,7 @@ namespace EnOceanTools
 			{
 				if (e.Source == tabCtrl_Document)
 				{
-					editingTarget = (tabCtrl_Document.SelectedContent as IEditingTarget) ?? NullEditingTarget.Instance;
+					editingTarget = ((tabCtrl_Document.SelectedItem as TabItem)?.Content as IEditingTarget) ?? NullEditingTarget.Instance;
 				}
 			};
 			btn_upload.Click += (s, e) => Upload();
@@ -180,10 +180,10 @@ namespace EnOceanTools
 			try
 			{
 				var file = new FileManager<GatewayConfigurationFile>().Load(dialog.FileName);
-				Document.Content.Configuration = (GatewayConfiguration)file.Data.ConfigurationData;
+				Document.Content.Configuration = file.Data.ConfigurationData as GatewayConfiguration ?? throw new InvalidDataException("The file holds no gateway configuration.");
 				Document.FileName = file.FileName;
 			}
-			catch (Exception ex) when (ex is IOException || ex is InvalidDataException || ex is InvalidCastException || ex is UnauthorizedAccessException)
+			catch (Exception ex) when (ex is IOException || ex is InvalidDataException || ex is UnauthorizedAccessException)
 			{
 				MessageBox.Show(this, ex.Message, Title, MessageBoxButton.OK, MessageBoxImage.Error);
 			}

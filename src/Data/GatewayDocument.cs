@@ -30,6 +30,7 @@ namespace EnOceanTools.Data
         /// <param name="content">The content.</param>
         public GatewayDocument(string fileName, IInterpretedEnOceanModbusGateway content) : base(content)
         {
+            FileName = fileName;
             Initialize();
         }
 
