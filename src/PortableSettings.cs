@@ -1,5 +1,9 @@
 using System;
+using System.ComponentModel;
 using System.Configuration;
+using System.IO;
+using System.Linq;
+using System.Xml.Linq;
 
 namespace EnOceanTools
 {
@@ -12,5 +16,35 @@ namespace EnOceanTools
 
         readonly string localConfigFile;
         readonly ApplicationSettingsBase settings;
+
+        /// <summary>
+        /// Loads the settings from user.config in directory (default: beside the executable) and
+        /// writes them there instead of the user profile when they are saved.
+        /// </summary>
+        public PortableSettings(ApplicationSettingsBase settings, string directory = null)
+        {
+            this.settings = settings;
+            localConfigFile = Path.Combine(directory ?? rootDir, "user.config");
+            if (File.Exists(localConfigFile))
+            {
+                foreach (XElement setting in XElement.Load(localConfigFile).Elements("setting"))
+                {
+                    SettingsProperty property = settings.Properties[(string)setting.Attribute("name")];
+                    if (property != null)
+                    {
+                        settings[property.Name] = new SettingsPropertyValue(property) { SerializedValue = setting.Value }.PropertyValue;
+                    }
+                }
+            }
+            settings.SettingsSaving += OnSettingsSaving;
+        }
+
+        void OnSettingsSaving(object sender, CancelEventArgs e)
+        {
+            new XElement("settings", settings.PropertyValues.Cast<SettingsPropertyValue>()
+                .Select(value => new XElement("setting", new XAttribute("name", value.Name), value.SerializedValue)))
+                .Save(localConfigFile);
+            e.Cancel = true;
+        }
     }
 }

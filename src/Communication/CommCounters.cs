@@ -9,6 +9,13 @@ namespace EnOceanTools.Communication
 		private readonly int rx;
 		private readonly int err;
 
+		public CommCounters(int tx, int rx, int err)
+		{
+			Tx = tx;
+			Rx = rx;
+			Err = err;
+		}
+
 		public int Tx
 		{
 			get;

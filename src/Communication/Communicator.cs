@@ -1,6 +1,8 @@
+using System;
 using System.ComponentModel;
 using System.Configuration;
 using System.Diagnostics.CodeAnalysis;
+using System.Threading.Tasks;
 
 namespace EnOceanTools.Communication
 {
@@ -61,8 +63,69 @@ namespace EnOceanTools.Communication
 		private PropertyChangedEventHandler propertyChanged;
 		private ConnectedEventHandler statusChanged;
 		private DisconnectedEventHandler onDisconnected;
-	
-		public System.Threading.Tasks.Task ConnectAsync() { throw new System.NotImplementedException(); }
-		public void Disconnect() { }
-}
+
+		protected Communicator(ApplicationSettingsBase settingsProvider)
+		{
+			lockObject = new object();
+			SettingsProvider = settingsProvider;
+			Counters = new CommCounters(0, 0, 0);
+			Status = new ConnectionInfo(ConnectionStates.Disconnected);
+			settingsProvider.PropertyChanged += OnSettingsChanged;
+		}
+
+		/// <summary>
+		/// Opens the link on a background task; a failure leaves Status at Error and is passed on.
+		/// </summary>
+		public async Task ConnectAsync()
+		{
+			SetStatus(new ConnectionInfo(ConnectionStates.Connecting));
+			try
+			{
+				await Task.Run(InitConnection);
+			}
+			catch (Exception ex)
+			{
+				SetStatus(new ConnectionInfo(ConnectionStates.Error, ex.Message));
+				throw;
+			}
+			SetStatus(new ConnectionInfo(ConnectionStates.Connected));
+		}
+
+		public void Disconnect()
+		{
+			SetStatus(new ConnectionInfo(ConnectionStates.Disconnecting));
+			FinalizeConnection();
+			SetStatus(new ConnectionInfo(ConnectionStates.Disconnected));
+			OnDisconnected?.Invoke(this, EventArgs.Empty);
+		}
+
+		/// <summary>
+		/// Adds to the counts; Counters gets a new instance.
+		/// </summary>
+		protected void Count(int tx, int rx, int err)
+		{
+			lock (lockObject)
+			{
+				Counters = new CommCounters(Counters.Tx + tx, Counters.Rx + rx, Counters.Err + err);
+			}
+			RaisePropertyChanged(nameof(Counters));
+		}
+
+		private void SetStatus(ConnectionInfo newStatus)
+		{
+			lock (lockObject)
+			{
+				Status = newStatus;
+				IsConnected = newStatus.ConnectionState == ConnectionStates.Connected;
+			}
+			RaisePropertyChanged(nameof(Status));
+			RaisePropertyChanged(nameof(IsConnected));
+			StatusChanged?.Invoke(this, EventArgs.Empty);
+		}
+
+		private void RaisePropertyChanged(string propertyName)
+		{
+			PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(propertyName));
+		}
+	}
 }

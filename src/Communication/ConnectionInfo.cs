@@ -8,6 +8,12 @@ namespace EnOceanTools.Communication
 		private readonly ConnectionStates _state;
 		private readonly string errorMessage;
 
+		public ConnectionInfo(ConnectionStates state, string errorMessage = null)
+		{
+			ConnectionState = state;
+			ErrorMessage = errorMessage;
+		}
+
 		public ConnectionStates ConnectionState
 		{
 			get;

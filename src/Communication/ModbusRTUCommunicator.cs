@@ -1,3 +1,6 @@
+using System;
+using System.ComponentModel;
+using System.Configuration;
 using System.IO.Ports;
 using Firvena.Gateway.IO;
 using NModbus;
@@ -10,15 +13,108 @@ namespace EnOceanTools.Communication
     /// </summary>
     public sealed class ModbusRTUCommunicator : Communicator, IModbusMaster
     {
-        readonly SerialPort port;
-        readonly IModbusSerialMaster modbusMaster;
+        static readonly string[] LineSettings = { "PortName", "BaudRate", "DataBits", "Parity", "StopBits" };
+        SerialPort port;
+        IModbusSerialMaster modbusMaster;
         readonly object synchronizor;
         byte slaveAddress;
-    
-		protected override void InitConnection() { }
-		protected override void FinalizeConnection() { }
-		protected override void OnSettingsChanged(object sender, System.ComponentModel.PropertyChangedEventArgs e) { }
-		public ushort[] ReadHoldingRegisters(ushort startAddress, ushort numberOfPoints) { return null; }
-		public void WriteMultipleRegisters(ushort startAddress, ushort[] data) { }
-}
+
+        public ModbusRTUCommunicator(ApplicationSettingsBase settings)
+            : base(settings)
+        {
+            synchronizor = new object();
+        }
+
+        /// <summary>
+        /// Opens the port named by the settings PortName, BaudRate, Parity, DataBits and StopBits.
+        /// </summary>
+        protected override void InitConnection()
+        {
+            lock (synchronizor)
+            {
+                slaveAddress = (byte)SettingsProvider["SlaveAddress"];
+                port = new SerialPort((string)SettingsProvider["PortName"], (int)SettingsProvider["BaudRate"],
+                    (Parity)SettingsProvider["Parity"], (int)SettingsProvider["DataBits"], (StopBits)SettingsProvider["StopBits"])
+                {
+                    ReadTimeout = 500,
+                    WriteTimeout = 500
+                };
+                port.Open();
+                modbusMaster = new ModbusFactory().CreateRtuMaster(new SerialPortAdapter(port));
+            }
+        }
+
+        protected override void FinalizeConnection()
+        {
+            lock (synchronizor)
+            {
+                modbusMaster?.Dispose();
+                port?.Close();
+                modbusMaster = null;
+            }
+        }
+
+        /// <summary>
+        /// While connected, a new slave address is taken and a changed line setting reopens the port.
+        /// </summary>
+        protected override void OnSettingsChanged(object sender, PropertyChangedEventArgs e)
+        {
+            lock (synchronizor)
+            {
+                if (!IsConnected)
+                {
+                    return;
+                }
+                if (e.PropertyName == "SlaveAddress")
+                {
+                    slaveAddress = (byte)SettingsProvider["SlaveAddress"];
+                }
+                else if (Array.IndexOf(LineSettings, e.PropertyName) >= 0)
+                {
+                    FinalizeConnection();
+                    InitConnection();
+                }
+            }
+        }
+
+        public ushort[] ReadHoldingRegisters(ushort startAddress, ushort numberOfPoints)
+        {
+            return Request(master => master.ReadHoldingRegisters(slaveAddress, startAddress, numberOfPoints));
+        }
+
+        public void WriteMultipleRegisters(ushort startAddress, ushort[] data)
+        {
+            Request(master =>
+            {
+                master.WriteMultipleRegisters(slaveAddress, startAddress, data);
+                return data;
+            });
+        }
+
+        /// <summary>
+        /// Sends one request and counts it: Tx when sent, then Rx for a good reply or Err.
+        /// </summary>
+        T Request<T>(Func<IModbusSerialMaster, T> request)
+        {
+            lock (synchronizor)
+            {
+                if (modbusMaster == null)
+                {
+                    throw new InvalidOperationException("Not connected.");
+                }
+                Count(1, 0, 0);
+                try
+                {
+                    T result = request(modbusMaster);
+                    Count(0, 1, 0);
+                    return result;
+                }
+                catch
+                {
+                    Count(0, 0, 1);
+                    throw;
+                }
+            }
+        }
+    }
 }

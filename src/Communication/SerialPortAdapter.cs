@@ -29,10 +29,33 @@ namespace EnOceanTools.Communication
 			get;
 			set;
 		}
-	
-		public void DiscardInBuffer() { }
-		public int Read(byte[] buffer, int offset, int count) { return 0; }
-		public void Write(byte[] buffer, int offset, int count) { }
-		public void Dispose() { }
-}
+
+		public SerialPortAdapter(SerialPort serialPort)
+		{
+			serial = serialPort;
+			InfiniteTimeout = SerialPort.InfiniteTimeout;
+			ReadTimeout = serialPort.ReadTimeout;
+			WriteTimeout = serialPort.WriteTimeout;
+		}
+
+		public void DiscardInBuffer()
+		{
+			serial.DiscardInBuffer();
+		}
+
+		public int Read(byte[] buffer, int offset, int count)
+		{
+			return serial.Read(buffer, offset, count);
+		}
+
+		public void Write(byte[] buffer, int offset, int count)
+		{
+			serial.Write(buffer, offset, count);
+		}
+
+		public void Dispose()
+		{
+			serial.Close();
+		}
+	}
 }
