@@ -2,6 +2,7 @@ using System;
 using System.ComponentModel;
 using System.Configuration;
 using System.IO.Ports;
+using System.Threading.Tasks;
 using Firvena.Gateway.IO;
 using NModbus;
 
@@ -59,21 +60,22 @@ namespace EnOceanTools.Communication
         /// </summary>
         protected override void OnSettingsChanged(object sender, PropertyChangedEventArgs e)
         {
-            lock (synchronizor)
+            if (!IsConnected)
             {
-                if (!IsConnected)
-                {
-                    return;
-                }
-                if (e.PropertyName == "SlaveAddress")
+                return;
+            }
+            if (e.PropertyName == "SlaveAddress")
+            {
+                lock (synchronizor)
                 {
                     slaveAddress = (byte)SettingsProvider["SlaveAddress"];
                 }
-                else if (Array.IndexOf(LineSettings, e.PropertyName) >= 0)
-                {
-                    FinalizeConnection();
-                    InitConnection();
-                }
+            }
+            else if (Array.IndexOf(LineSettings, e.PropertyName) >= 0)
+            {
+                // Reconnects with the new values; a failure leaves Status at Error with its message.
+                Disconnect();
+                ConnectAsync().ContinueWith(t => t.Exception, TaskContinuationOptions.OnlyOnFaulted);
             }
         }
 
