@@ -1,3 +1,4 @@
+using System;
 using System.IO;
 using System.Xml.Serialization;
 
@@ -13,6 +14,12 @@ namespace EnOceanTools.Data
             private readonly T _data;
             private string _fileName;
 
+            public File(T data, string fileName)
+            {
+                Data = data;
+                FileName = fileName;
+            }
+
             public T Data
             {
                 get;
@@ -22,6 +29,31 @@ namespace EnOceanTools.Data
             {
                 get; 
                 private set;
+            }
+        }
+
+        public File Save(string fileName, T data)
+        {
+            using (var stream = new FileStream(fileName, FileMode.Create))
+                new XmlSerializer(typeof(T)).Serialize(stream, data);
+            return new File(data, fileName);
+        }
+
+        /// <summary>
+        /// Throws InvalidDataException when the file holds no readable T, IOException when it can't be opened.
+        /// </summary>
+        public File Load(string fileName)
+        {
+            using (var stream = new FileStream(fileName, FileMode.Open, FileAccess.Read))
+            {
+                try
+                {
+                    return new File((T)new XmlSerializer(typeof(T)).Deserialize(stream), fileName);
+                }
+                catch (InvalidOperationException e)
+                {
+                    throw new InvalidDataException(e.Message, e);
+                }
             }
         }
     }

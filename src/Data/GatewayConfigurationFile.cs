@@ -1,5 +1,7 @@
 using System;
+using System.Reflection;
 using System.Xml.Serialization;
+using Firvena.Gateway;
 
 namespace EnOceanTools.Data
 {
@@ -15,6 +17,19 @@ namespace EnOceanTools.Data
 		private DateTime _exportDate;
 		private object _description;
 		private object _configurationData;
+
+		public GatewayConfigurationFile()
+		{
+		}
+
+		public GatewayConfigurationFile(GatewayConfiguration configurationData)
+		{
+			var name = (Assembly.GetEntryAssembly() ?? Assembly.GetExecutingAssembly()).GetName();
+			AppName = name.Name;
+			AppVersion = name.Version.ToString();
+			ExportDate = DateTime.Now;
+			ConfigurationData = configurationData;
+		}
 
 		[XmlAttribute("appName")]
 		public string AppName
@@ -47,6 +62,7 @@ namespace EnOceanTools.Data
 			set;
 		}
 		
+		[XmlElement(Type = typeof(GatewayConfiguration))]
 		public object ConfigurationData
 		{
 			get;
