@@ -8,9 +8,10 @@ using System.Windows.Controls;
 namespace EnOceanTools.Views
 {
 	/// <summary>
-	/// Edits the label, sender ID and EEP of the first selected Rx channel.
+	/// Edits the label, ID and EEP of the first selected channel; RxChannelConfigurer and
+	/// TxChannelConfigurer say which channel and which ID.
 	/// </summary>
-	public partial class RxChannelConfigurer : UserControl, IChannelEditor
+	public abstract partial class ChannelConfigurer : UserControl, IChannelEditor
 	{
 		private IInterpretedEnOceanModbusGateway gateway;
 		/// <summary>
@@ -23,9 +24,10 @@ namespace EnOceanTools.Views
 		public event EventHandler EditingStarted;
 		public event EventHandler EditingStopped;
 
-		public RxChannelConfigurer(ISelectedChannelListener listener)
+		protected ChannelConfigurer(ISelectedChannelListener listener, string idLabel)
 		{
 			InitializeComponent();
+			TextBlock_Id.Text = idLabel;
 			SelectedChannelListener = listener;
 			SelectedChannelListener.SelectionChanged += (sender, e) => Reload();
 			Load();
@@ -45,9 +47,16 @@ namespace EnOceanTools.Views
 			}
 		}
 
-		private RxChannel Channel
+		/// <summary>
+		/// The channel with the given 1-based number.
+		/// </summary>
+		protected abstract Channel GetChannel(int number);
+		protected abstract uint GetId(Channel channel);
+		protected abstract void SetId(Channel channel, uint id);
+
+		private Channel Channel
 		{
-			get { return Gateway != null && SelectedChannelListener.Count > 0 ? Gateway.RxChannels[SelectedChannelListener.FirstSelectedChannel - 1] : null; }
+			get { return Gateway != null && SelectedChannelListener.Count > 0 ? GetChannel(SelectedChannelListener.FirstSelectedChannel) : null; }
 		}
 
 		private void Gateway_DataRefreshed(object sender, DataRefreshedEventArgs e)
@@ -63,7 +72,7 @@ namespace EnOceanTools.Views
 				return;
 			loading = true;
 			TextBox_Label.Text = channel.Label;
-			TextBox_Id.Text = channel.SenderId.ToString("X8");
+			TextBox_Id.Text = GetId(channel).ToString("X8");
 			EepSelector_Eep.SetEep(channel.Rorg, channel.Func, channel.Type);
 			loading = false;
 		}
@@ -94,12 +103,12 @@ namespace EnOceanTools.Views
 			uint id;
 			if (!uint.TryParse(TextBox_Id.Text, NumberStyles.HexNumber, CultureInfo.InvariantCulture, out id))
 			{
-				MessageBox.Show("The sender ID must be 1 to 8 hex digits.", "EnOceanTools", MessageBoxButton.OK, MessageBoxImage.Warning);
+				MessageBox.Show("ID は 1～8 桁の 16 進数です。", "EnOceanTools", MessageBoxButton.OK, MessageBoxImage.Warning);
 				return;
 			}
 			var channel = Channel;
 			channel.Label = TextBox_Label.Text;
-			channel.SenderId = id;
+			SetId(channel, id);
 			channel.Rorg = (byte)EepSelector_Eep.Rorg;
 			channel.Func = (byte)EepSelector_Eep.Func;
 			channel.Type = (byte)EepSelector_Eep.Type;
