@@ -9,8 +9,24 @@ namespace EnOceanTools.Converters
     public class SignalToImageConverter : IValueConverter
     {
         readonly Dictionary<int, string> dic;
-    
-		public object Convert(object value, System.Type targetType, object parameter, System.Globalization.CultureInfo culture) { return null; }
-		public object ConvertBack(object value, System.Type targetType, object parameter, System.Globalization.CultureInfo culture) { return null; }
-}
+
+        public SignalToImageConverter()
+        {
+            dic = new Dictionary<int, string>();
+            for (int level = 0; level <= 5; level++)
+            {
+                dic[level] = "pack://application:,,,/Images/Signal" + level + ".png";
+            }
+        }
+
+        public object Convert(object value, System.Type targetType, object parameter, System.Globalization.CultureInfo culture)
+        {
+            return value is int level && dic.TryGetValue(level, out string path) ? path : dic[0];
+        }
+
+        public object ConvertBack(object value, System.Type targetType, object parameter, System.Globalization.CultureInfo culture)
+        {
+            return Binding.DoNothing;
+        }
+    }
 }

@@ -1,6 +1,10 @@
+using System;
 using System.Collections.ObjectModel;
 using System.ComponentModel;
+using System.Linq;
+using System.Windows;
 using System.Windows.Controls;
+using Firvena.Gateway;
 
 using Firvena.Gateway.EnOcean;
 using Firvena.Gateway.EnOcean.Modbus.EnOcModbus;
@@ -32,13 +36,105 @@ namespace EnOceanTools.Views
 		/// direction has its own selection handling.
 		/// </summary>
 		private PropertyChangedEventHandler propertyChangedHandler;
+		private string layout;
 
 		public ObservableCollection<DeviceViewM> Devices { get; set; }
 		public ISelectedChannelListener RxSelectedChannelListener { get; set; }
-		public IChannelEditor RxChannelConfigurer { get; set; }
+		/// <summary>
+		/// Set in editor windows: while one edits, the tree is disabled so the selection stays.
+		/// </summary>
+		public IChannelEditor RxChannelConfigurer
+		{
+			get { return rxChannelConfigurer; }
+			set
+			{
+				rxChannelConfigurer = value;
+				DisableWhileEditing(value);
+			}
+		}
 		public ISelectedChannelListener TxSelectedChannelListener { get; set; }
-		public IChannelEditor TxChannelConfigurer { get; set; }
+		public IChannelEditor TxChannelConfigurer
+		{
+			get { return txChannelConfigurer; }
+			set
+			{
+				txChannelConfigurer = value;
+				DisableWhileEditing(value);
+			}
+		}
+
+		public IInterpretedEnOceanModbusGateway Gateway
+		{
+			get { return gateway; }
+			set
+			{
+				if (gateway != null)
+				{
+					gateway.DataRefreshed -= Gateway_DataRefreshed;
+				}
+				gateway = value;
+				Devices = null;
+				UpdateDevices();
+				gateway.DataRefreshed += Gateway_DataRefreshed;
+			}
+		}
 
 		public event PropertyChangedEventHandler PropertyChanged;
+
+		public DeviceListTable()
+		{
+			InitializeComponent();
+			DataContext = this;
+		}
+
+		private void Gateway_DataRefreshed(object sender, DataRefreshedEventArgs e)
+		{
+			Dispatcher.BeginInvoke(new Action(UpdateDevices));
+		}
+
+		// Refreshes the nodes, or builds the tree again when channels changed IDs. The empty
+		// channels have ID 0 and form one device, shown only when emptyVisible is set.
+		private void UpdateDevices()
+		{
+			string layout = emptyVisible + string.Concat(gateway.RxChannels.Select(c => "," + c.SenderId))
+				+ string.Concat(gateway.TxChannels.Select(c => ";" + c.DestinationId));
+			if (Devices != null && layout == this.layout)
+			{
+				foreach (var device in Devices)
+				{
+					device.Update();
+				}
+				return;
+			}
+			this.layout = layout;
+			Devices = new ObservableCollection<DeviceViewM>(gateway.RxChannels.Select(c => c.SenderId)
+				.Concat(gateway.TxChannels.Select(c => c.DestinationId))
+				.Where(id => emptyVisible || id != 0).Distinct().Select(id => new DeviceViewM(gateway, id)));
+			PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(nameof(Devices)));
+		}
+
+		private void DisableWhileEditing(IChannelEditor editor)
+		{
+			editor.EditingStarted += (s, e) => TreeView_DeviceList.IsEnabled = false;
+			editor.EditingStopped += (s, e) => TreeView_DeviceList.IsEnabled = true;
+		}
+
+		private void MI_EmptyVisible_Click(object sender, RoutedEventArgs e)
+		{
+			emptyVisible = MI_EmptyVisible.IsChecked;
+			UpdateDevices();
+		}
+
+		private void TreeView_DeviceList_SelectedItemChanged(object sender, RoutedPropertyChangedEventArgs<object> e)
+		{
+			if (e.NewValue is RxChannelViewM rx)
+			{
+				RxSelectedChannelListener.NotifySelectionChanged(this, rx.Channel);
+			}
+			else if (e.NewValue is TxChannelViewM tx)
+			{
+				TxSelectedChannelListener.NotifySelectionChanged(this, tx.Channel);
+			}
+		}
 	}
 }

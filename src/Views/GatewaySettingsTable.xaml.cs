@@ -1,6 +1,8 @@
+using System;
 using System.Collections.ObjectModel;
 using System.ComponentModel;
 using System.Windows.Controls;
+using Firvena.Gateway;
 using Firvena.Gateway.EnOcean;
 
 namespace EnOceanTools.Views
@@ -24,6 +26,48 @@ namespace EnOceanTools.Views
 
 		public event PropertyChangedEventHandler PropertyChanged;
 
+		private IInterpretedEnOceanModbusGateway gateway;
+
+		public GatewaySettingsTable()
+		{
+			InitializeComponent();
+			DataContext = this;
+		}
+
+		public IInterpretedEnOceanModbusGateway Gateway
+		{
+			get { return gateway; }
+			set
+			{
+				if (gateway != null)
+				{
+					gateway.DataRefreshed -= Gateway_DataRefreshed;
+				}
+				gateway = value;
+				UserControl_GatewaySettings.Gateway = value;
+				UpdateSettings();
+				gateway.DataRefreshed += Gateway_DataRefreshed;
+			}
+		}
+
+		private void Gateway_DataRefreshed(object sender, DataRefreshedEventArgs e)
+		{
+			Dispatcher.BeginInvoke(new Action(UpdateSettings));
+		}
+
+		private void UpdateSettings()
+		{
+			var g = GatewaySettings = new GatewaySettingsView(gateway);
+			SettingsStrings = new ObservableCollection<string>
+			{
+				"SW version: " + g.SWVersion, "HW version: " + g.HWVersion, "Transceiver: " + g.Transceiver,
+				"RS485: " + g.RS485, "RS232: " + g.RS232, "USB: " + g.USB, "Repeater: " + g.Repeater,
+				"Learn mode: " + g.LearnMode, "CRC switch: " + g.CrcSwitch, "Command: " + g.Command,
+				"Command result: " + g.CommandResult, "New device: " + g.NewDevice
+			};
+			PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(string.Empty));
+		}
+
 		/// <summary>
 		/// Read-only projection of the gateway state: properties have private setters and are
 		/// filled only inside this class.
@@ -43,6 +87,24 @@ namespace EnOceanTools.Views
 			private string learnMode;
 			private string crcSwitch;
 			private string newDevice;
+
+			public GatewaySettingsView(IInterpretedEnOceanModbusGateway gateway)
+			{
+				this.gateway = gateway;
+				var settings = gateway.Settings;
+				SWVersion = settings.SwVersion.ToString();
+				HWVersion = settings.HwVersion.ToString();
+				Transceiver = settings.Transceiver.ToString();
+				RS485 = settings.Rs485.ToString();
+				RS232 = settings.Rs232.ToString();
+				USB = settings.Usb.ToString();
+				Command = settings.Command.ToString();
+				CommandResult = settings.CommandResult.ToString();
+				Repeater = settings.Repeater.ToString();
+				LearnMode = settings.LearnMode.ToString();
+				CrcSwitch = settings.CrcSwitch.ToString();
+				NewDevice = settings.NewDevice == null ? "" : settings.NewDevice.Id.ToString("X8");
+			}
 
 			/// <summary>
 			/// Version and interface fields are plain text, so comparing them means parsing first.

@@ -21,12 +21,18 @@ namespace EnOceanTools.Views
         public bool CanPaste { get; }
         public bool CanCut { get; }
         public bool CanDelete { get; }
-  
-		public void Undo() { }
-		public void Redo() { }
-		public void Copy() { }
-		public void Paste() { }
-		public void Cut() { }
-		public void Delete() { }
-}
+
+        static NullEditingTarget()
+        {
+            Instance = new NullEditingTarget();
+        }
+
+        // The null object: every Can* stays false and the actions do nothing.
+        public void Undo() { }
+        public void Redo() { }
+        public void Copy() { }
+        public void Paste() { }
+        public void Cut() { }
+        public void Delete() { }
+    }
 }

@@ -18,8 +18,28 @@ namespace EnOceanTools.Views
         /// </summary>
         private IInterpretedEnOceanModbusGateway interpretedGateway;
         public RxChannelsTable.RxChannelViewM ChannelViewModel { get; private set; }
-        public IGateway Gateway { get; set; }
-        public ISelectedChannelListener SelectedChannelListener { get; set; }
+        public IGateway Gateway
+        {
+            get { return interpretedGateway; }
+            set
+            {
+                if (interpretedGateway != null)
+                {
+                    interpretedGateway.DataRefreshed -= Gateway_DataRefreshed;
+                }
+                interpretedGateway = (IInterpretedEnOceanModbusGateway)value;
+                interpretedGateway.DataRefreshed += Gateway_DataRefreshed;
+            }
+        }
+        public ISelectedChannelListener SelectedChannelListener
+        {
+            get { return selectedChannelListener; }
+            set
+            {
+                selectedChannelListener = value;
+                selectedChannelListener.SelectionChanged += (s, e) => ShowSelectedChannel();
+            }
+        }
         /// <summary>
         /// Forwards property changes of the shown channel view model, so hosts need not subscribe
         /// to the model itself.
@@ -29,6 +49,34 @@ namespace EnOceanTools.Views
         private ISelectedChannelListener selectedChannelListener;
         private RxChannelsTable.RxChannelViewM channelViewModel;
 
+
+        public RxChannelInterpreter()
+        {
+            InitializeComponent();
+        }
+
+        private void Gateway_DataRefreshed(object sender, DataRefreshedEventArgs e)
+        {
+            Dispatcher.BeginInvoke(new Action(() => ChannelViewModel?.Update()));
+        }
+
+        private void ShowSelectedChannel()
+        {
+            if (selectedChannelListener.Count == 0)
+            {
+                return;
+            }
+            ChannelViewModel = new RxChannelsTable.RxChannelViewM(interpretedGateway.RxChannels[selectedChannelListener.FirstSelectedChannel - 1]);
+            ChannelViewModel.PropertyChanged += (s, e) => ViewModelPropertyChanged?.Invoke(s, e);
+            DataContext = ChannelViewModel;
+            SelectionChanged?.Invoke(this, EventArgs.Empty);
+            ViewModelPropertyChanged?.Invoke(ChannelViewModel, new PropertyChangedEventArgs(string.Empty));
+        }
+
+        private void Button_Close_Click(object sender, RoutedEventArgs e)
+        {
+            ClosedRequested?.Invoke(this, EventArgs.Empty);
+        }
 
         #region events
         /// <summary>

@@ -53,5 +53,30 @@ namespace EnOceanTools.Views
 		public Firvena.Gateway.EnOcean.Modbus.EnOcModbus.Value V4I { get; private set; }
 		public Firvena.Gateway.EnOcean.Modbus.EnOcModbus.Value V5I { get; private set; }
 		public Firvena.Gateway.EnOcean.Modbus.EnOcModbus.Value V6I { get; private set; }
+
+		public RxChannelViewM(RxChannel channelData)
+		{
+			this.channelData = channelData;
+			eepDatabase = EepDatabase.Default;
+			ChannelData = channelData;
+			Channel = channelData.Number;
+			Update();
+		}
+
+		public void Update()
+		{
+			Label = ChannelData.Label;
+			SenderID = ChannelData.SenderId.ToString("X8");
+			Eep = EepDatabase.ToEep(ChannelData.Rorg, ChannelData.Func, ChannelData.Type);
+			EepTitle = eepDatabase.GetTitle(ChannelData.Rorg, ChannelData.Func, ChannelData.Type);
+			EepImage = eepDatabase.GetImage(ChannelData.Rorg, ChannelData.Func, ChannelData.Type);
+			V1I = ChannelData.Values[0];
+			V2I = ChannelData.Values[1];
+			V3I = ChannelData.Values[2];
+			V4I = ChannelData.Values[3];
+			V5I = ChannelData.Values[4];
+			V6I = ChannelData.Values[5];
+			OnPropertyChanged(null);
+		}
 	}
 }

@@ -4,8 +4,11 @@ using EnOceanTools.Resources;
 using Firvena.Gateway;
 using Firvena.Gateway.EnOcean.Modbus;
 using Firvena.Gateway.EnOcean.Modbus.EnOcModbus;
+using System;
 using System.Collections.ObjectModel;
 using System.ComponentModel;
+using System.Globalization;
+using System.Linq;
 using System.Runtime.CompilerServices;
 using System.Windows;
 using System.Windows.Controls;
@@ -22,9 +25,56 @@ namespace EnOceanTools.Views
         /// Rows shown in the table. Each RxChannelViewM wraps one receive channel.
         /// </summary>
         public ObservableCollection<RxChannelViewM> Channels { get; set; }
-        public bool EmptyVisible { get; set; }
+        public bool EmptyVisible
+        {
+            get { return emptyVisible; }
+            set
+            {
+                emptyVisible = value;
+                PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(nameof(EmptyVisible)));
+                if (channels != null)
+                {
+                    UpdateChannels();
+                }
+            }
+        }
         public ISelectedChannelListener SelectedChannelListener { get; set; }
-        public IChannelEditor ChannelConfigurer { get; set; }
+        /// <summary>
+        /// Set in editor windows: while it edits, the grid is disabled so the selection stays.
+        /// </summary>
+        public IChannelEditor ChannelConfigurer
+        {
+            get { return channelEditor; }
+            set
+            {
+                channelEditor = value;
+                channelEditor.EditingStarted += (s, e) => DataGrid_Channels.IsEnabled = false;
+                channelEditor.EditingStopped += (s, e) => DataGrid_Channels.IsEnabled = true;
+            }
+        }
+        public IInterpretedEnOceanModbusGateway Gateway
+        {
+            get { return gateway; }
+            set
+            {
+                if (gateway != null)
+                {
+                    gateway.DataRefreshed -= Gateway_DataRefreshed;
+                }
+                gateway = value;
+                channels = new ObservableCollection<RxChannelViewM>(gateway.RxChannels.Select(c => new RxChannelViewM(c)));
+                Channels = null;
+                UpdateChannels();
+                gateway.DataRefreshed += Gateway_DataRefreshed;
+            }
+        }
+
+        public RxChannelsTable()
+        {
+            InitializeComponent();
+            emptyVisible = true;
+            DataContext = this;
+        }
 
         #region IEditingTarget implementation
         /// <summary>
@@ -60,6 +110,33 @@ namespace EnOceanTools.Views
 
 
         #region Private data members and methods
+        private IInterpretedEnOceanModbusGateway gateway;
+
+        private void Gateway_DataRefreshed(object sender, DataRefreshedEventArgs e)
+        {
+            Dispatcher.BeginInvoke(new Action(UpdateChannels));
+        }
+
+        // Channels is rebuilt only when the rows to show are others.
+        private void UpdateChannels()
+        {
+            foreach (var row in channels)
+            {
+                row.Update();
+            }
+            var shown = channels.Where(row => EmptyVisible || !row.IsEmpty).ToList();
+            if (Channels == null || !shown.SequenceEqual(Channels))
+            {
+                Channels = new ObservableCollection<RxChannelViewM>(shown);
+                PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(nameof(Channels)));
+            }
+        }
+
+        private void DataGrid_Channels_SelectionChanged(object sender, SelectionChangedEventArgs e)
+        {
+            SelectedChannelListener?.NotifySelectionChanged(this, DataGrid_Channels.SelectedItems.Cast<RxChannelViewM>().Select(row => row.Channel).ToList());
+        }
+
         /// <summary>
         /// Backing field for SelectedChannelListener. CanDelete reads the property, so it must be
         /// set before the editing commands are queried.
@@ -134,8 +211,8 @@ namespace EnOceanTools.Views
             public int DisplayIndex { get { return displayIndex; } }
             public int Channel { get { return this.channel.Number; } }
             /// <summary>
-            /// Label, SenderID, EEP and Manufacturer raise no change notification, so bound
-            /// controls only show a new value when they rebind.
+            /// Label, SenderID, EEP and Manufacturer raise no change notification themselves;
+            /// Update announces them.
             /// </summary>
             public string Label { get { return label; } set { label = value; } }
             public string SenderID { get { return senderId; } set { senderId = value; } }
@@ -182,6 +259,38 @@ namespace EnOceanTools.Views
             public event PropertyChangedEventHandler PropertyChanged;
             #endregion
 
+            public RxChannelViewM(RxChannel channel)
+            {
+                this.channel = channel;
+                displayIndex = channel.Number;
+                eepDatabase = EepDatabase.Default;
+                signalToImageConverter = new SignalToImageConverter();
+                Update();
+            }
+
+            public void Update()
+            {
+                Label = channel.Label;
+                SenderID = channel.SenderId.ToString("X8");
+                EEP = EepDatabase.ToEep(channel.Rorg, channel.Func, channel.Type);
+                EepTitle = eepDatabase.GetTitle(channel.Rorg, channel.Func, channel.Type);
+                EepImage = eepDatabase.GetImage(channel.Rorg, channel.Func, channel.Type);
+                Manufacturer = channel.Manufacturer.ToString();
+                V1 = (V1I = channel.Values[0]).ToString();
+                V2 = (V2I = channel.Values[1]).ToString();
+                V3 = (V3I = channel.Values[2]).ToString();
+                V4 = (V4I = channel.Values[3]).ToString();
+                V5 = (V5I = channel.Values[4]).ToString();
+                V6 = (V6I = channel.Values[5]).ToString();
+                Signal = channel.Signal;
+                SignalImage = (string)signalToImageConverter.Convert(Signal, typeof(string), null, CultureInfo.InvariantCulture);
+                Counter = channel.Counter.ToString();
+                Elapsed = channel.Elapsed.ToString();
+                Status = channel.Status.ToString();
+                IsEmpty = channel.IsEmpty;
+                ownNotifyPropertyChanged(string.Empty);
+            }
+
             private void ownNotifyPropertyChanged([CallerMemberName] string propertyName = null)
             {
                 PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(propertyName));
@@ -189,12 +298,19 @@ namespace EnOceanTools.Views
         }
         #endregion // Private data members and methods
 
-    
-		public void Undo() { }
-		public void Redo() { }
-		public void Copy() { }
-		public void Paste() { }
-		public void Cut() { }
-		public void Delete() { }
-}
+        public void Undo() { }
+        public void Redo() { }
+        public void Copy() { }
+        public void Paste() { }
+        public void Cut() { }
+
+        public void Delete()
+        {
+            foreach (int channel in SelectedChannelListener.SelectedChannels)
+            {
+                Gateway.RxChannels[channel - 1].Clear();
+            }
+            Gateway.CommitChanges();
+        }
+    }
 }

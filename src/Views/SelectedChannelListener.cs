@@ -30,9 +30,23 @@ namespace EnOceanTools.Views
         /// </summary>
         public event EventHandler SelectionChanged;
         public event EventHandler SelectionCleared;
-    
-		public void NotifySelectionChanged(object sender, int selectedChannel) { }
-		public void NotifySelectionChanged(object sender, IList<int> selectedChannels) { }
-}
+
+        public void NotifySelectionChanged(object sender, int selectedChannel)
+        {
+            NotifySelectionChanged(sender, new[] { selectedChannel });
+        }
+
+        public void NotifySelectionChanged(object sender, IList<int> selectedChannels)
+        {
+            SelectedChannels = new List<int>(selectedChannels);
+            empty = Count == 0;
+            FirstSelectedChannel = empty ? 0 : SelectedChannels[0];
+            SelectionChanged?.Invoke(sender, EventArgs.Empty);
+            if (empty)
+            {
+                SelectionCleared?.Invoke(sender, EventArgs.Empty);
+            }
+        }
+    }
 
 }

@@ -27,8 +27,29 @@ namespace EnOceanTools.Views
         private TelegramLogSink log;
         private ObservableCollection<IndexItemPair> logItems;
         public ObservableCollection<IndexItemPair> LogItems { get; set; }
-        public IGateway Gateway { get; set; }
+        public IGateway Gateway
+        {
+            get { return boundGateway; }
+            set
+            {
+                if (boundGateway != null)
+                {
+                    boundGateway.TelegramLog = null;
+                }
+                boundGateway = (IInterpretedEnOceanModbusGateway)value;
+                boundGateway.TelegramLog = log;
+            }
+        }
         public event PropertyChangedEventHandler PropertyChanged;
+
+        public TelegramLogTable()
+        {
+            InitializeComponent();
+            instanceNumber = ++instanceCounter;
+            LogItems = new ObservableCollection<IndexItemPair>();
+            log = new TelegramLogSink(LogItems, Dispatcher);
+            DataContext = this;
+        }
 
         /// <summary>
         /// Pairs a log item with its position, so the grid can show a running number.
@@ -39,6 +60,12 @@ namespace EnOceanTools.Views
             private readonly TelegramLogItem item;
             public int Index { get { return index; } }
             public TelegramLogItem Item { get { return item; } }
+
+            public IndexItemPair(int index, TelegramLogItem item)
+            {
+                this.index = index;
+                this.item = item;
+            }
         }
 
         /// <summary>
@@ -64,8 +91,11 @@ namespace EnOceanTools.Views
                 // No write is pending at construction.
                 this.writeAction = null;
             }
-        
-            public void Add(TelegramLogItem item) { }
-}
+
+            public void Add(TelegramLogItem item)
+            {
+                uiDispatcher.BeginInvoke(new Action(() => items.Add(new IndexItemPair(items.Count + 1, item))));
+            }
+        }
     }
 }

@@ -20,5 +20,10 @@ namespace EnOceanTools.Views
         public bool? IsSelected { get; set; }
         public bool IsExpanded  { get; set; }
         public event PropertyChangedEventHandler PropertyChanged;
+
+        protected void OnPropertyChanged([CallerMemberName] string propertyName = null)
+        {
+            PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(propertyName));
+        }
     }
 }

@@ -18,8 +18,56 @@ namespace EnOceanTools.Views
         /// </summary>
         private IInterpretedEnOceanModbusGateway interpretedGateway;
         public TxChannelsTable.TxChannelViewM ChannelViewModel { get; private set; }
-        public IGateway Gateway { get; set; }
-        public ISelectedChannelListener SelectedChannelListener { get; set; }
+        public IGateway Gateway
+        {
+            get { return interpretedGateway; }
+            set
+            {
+                if (interpretedGateway != null)
+                {
+                    interpretedGateway.DataRefreshed -= Gateway_DataRefreshed;
+                }
+                interpretedGateway = (IInterpretedEnOceanModbusGateway)value;
+                interpretedGateway.DataRefreshed += Gateway_DataRefreshed;
+            }
+        }
+        public ISelectedChannelListener SelectedChannelListener
+        {
+            get { return selectedChannelListener; }
+            set
+            {
+                selectedChannelListener = value;
+                selectedChannelListener.SelectionChanged += (s, e) => ShowSelectedChannel();
+            }
+        }
+
+        public TxChannelInterpreter()
+        {
+            InitializeComponent();
+        }
+
+        private void Gateway_DataRefreshed(object sender, DataRefreshedEventArgs e)
+        {
+            Dispatcher.BeginInvoke(new Action(() => ChannelViewModel?.Update()));
+        }
+
+        private void ShowSelectedChannel()
+        {
+            if (selectedChannelListener.Count == 0)
+            {
+                return;
+            }
+            ChannelViewModel = new TxChannelsTable.TxChannelViewM(interpretedGateway.TxChannels[selectedChannelListener.FirstSelectedChannel - 1]);
+            ChannelViewModel.PropertyChanged += (s, e) => ViewModelPropertyChanged?.Invoke(s, e);
+            DataContext = ChannelViewModel;
+            SelectionChanged?.Invoke(this, EventArgs.Empty);
+            ViewModelPropertyChanged?.Invoke(ChannelViewModel, new PropertyChangedEventArgs(string.Empty));
+        }
+
+        private void Button_Close_Click(object sender, RoutedEventArgs e)
+        {
+            ClosedRequested?.Invoke(this, EventArgs.Empty);
+        }
 
         #region events
         /// <summary>

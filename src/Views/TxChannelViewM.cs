@@ -54,5 +54,30 @@ namespace EnOceanTools.Views
 		/// assume the same number of values.
 		/// </summary>
 		public Firvena.Gateway.EnOcean.Modbus.EnOcModbus.Value V7I { get; private set; }
+
+		public TxChannelViewM(TxChannel channelData)
+		{
+			this.channelData = channelData;
+			ChannelData = channelData;
+			Channel = channelData.Number;
+			Update();
+		}
+
+		public void Update()
+		{
+			Label = ChannelData.Label;
+			DestinationID = ChannelData.DestinationId.ToString("X8");
+			Eep = EepDatabase.ToEep(ChannelData.Rorg, ChannelData.Func, ChannelData.Type);
+			EepTitle = EepDatabase.Default.GetTitle(ChannelData.Rorg, ChannelData.Func, ChannelData.Type);
+			EepImage = EepDatabase.Default.GetImage(ChannelData.Rorg, ChannelData.Func, ChannelData.Type);
+			V1I = ChannelData.Values[0];
+			V2I = ChannelData.Values[1];
+			V3I = ChannelData.Values[2];
+			V4I = ChannelData.Values[3];
+			V5I = ChannelData.Values[4];
+			V6I = ChannelData.Values[5];
+			V7I = ChannelData.Values[6];
+			OnPropertyChanged(null);
+		}
 	}
 }

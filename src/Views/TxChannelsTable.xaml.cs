@@ -1,6 +1,8 @@
+using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.ComponentModel;
+using System.Linq;
 using System.Runtime.CompilerServices;
 using System.Windows;
 using System.Windows.Controls;
@@ -19,9 +21,49 @@ namespace EnOceanTools.Views
     public partial class TxChannelsTable : UserControl, INotifyPropertyChanged, IEditingTarget
     {
         public ObservableCollection<TxChannelViewM> Channels { get; set; }
-        public bool EmptyVisible { get; set; }
+        public bool EmptyVisible
+        {
+            get { return emptyVisible; }
+            set
+            {
+                emptyVisible = value;
+                PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(nameof(EmptyVisible)));
+                if (channels != null)
+                {
+                    UpdateChannels();
+                }
+            }
+        }
         public ISelectedChannelListener SelectedChannelListener { get; set; }
-        public IChannelEditor ChannelConfigurer { get; set; }
+        /// <summary>
+        /// Set in editor windows: while it edits, the grid is disabled so the selection stays.
+        /// </summary>
+        public IChannelEditor ChannelConfigurer
+        {
+            get { return channelEditor; }
+            set
+            {
+                channelEditor = value;
+                channelEditor.EditingStarted += (s, e) => DataGrid_Channels.IsEnabled = false;
+                channelEditor.EditingStopped += (s, e) => DataGrid_Channels.IsEnabled = true;
+            }
+        }
+        public IInterpretedEnOceanModbusGateway Gateway
+        {
+            get { return gateway; }
+            set
+            {
+                if (gateway != null)
+                {
+                    gateway.DataRefreshed -= Gateway_DataRefreshed;
+                }
+                gateway = value;
+                channels = new ObservableCollection<TxChannelViewM>(gateway.TxChannels.Select(c => new TxChannelViewM(c)));
+                Channels = null;
+                UpdateChannels();
+                gateway.DataRefreshed += Gateway_DataRefreshed;
+            }
+        }
         /// <summary>
         /// Shared choices for every row's ResponseOption column.
         /// </summary>
@@ -58,6 +100,13 @@ namespace EnOceanTools.Views
         #region INotifyPropertyChanged implementation
         public event PropertyChangedEventHandler PropertyChanged;
         #endregion // INotifyPropertyChanged implementation
+
+        public TxChannelsTable()
+        {
+            InitializeComponent();
+            emptyVisible = true;
+            DataContext = this;
+        }
 
         /// <summary>
         /// Implementation of the view model for an entry in the channels table
@@ -137,6 +186,37 @@ namespace EnOceanTools.Views
             public event PropertyChangedEventHandler PropertyChanged;
             #endregion // INotifyPropertyChanged implementation
 
+            public TxChannelViewM(TxChannel channel)
+            {
+                this.channel = channel;
+                Update();
+            }
+
+            /// <summary>
+            /// Reads the channel again; the properties that do not notify are announced at the end.
+            /// </summary>
+            public void Update()
+            {
+                var eepDatabase = EepDatabase.Default;
+                Label = channel.Label;
+                ID = channel.Id.ToString("X8");
+                DestinationID = channel.DestinationId.ToString("X8");
+                EEP = EepDatabase.ToEep(channel.Rorg, channel.Func, channel.Type);
+                EepTitle = eepDatabase.GetTitle(channel.Rorg, channel.Func, channel.Type);
+                EepImage = eepDatabase.GetImage(channel.Rorg, channel.Func, channel.Type);
+                V1 = (V1I = channel.Values[0]).ToString();
+                V2 = (V2I = channel.Values[1]).ToString();
+                V3 = (V3I = channel.Values[2]).ToString();
+                V4 = (V4I = channel.Values[3]).ToString();
+                V5 = (V5I = channel.Values[4]).ToString();
+                V6 = (V6I = channel.Values[5]).ToString();
+                V7 = (V7I = channel.Values[6]).ToString();
+                LearnButton = channel.LearnButton;
+                ResponseOption = channel.ResponseOption;
+                IsEmpty = channel.IsEmpty;
+                ownNotifyPropertyChanged(string.Empty);
+            }
+
             private void ownNotifyPropertyChanged([CallerMemberName] string propertyName = null)
             {
                 PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(propertyName));
@@ -157,14 +237,48 @@ namespace EnOceanTools.Views
         /// </summary>
         private ObservableCollection<TxChannelViewM> channels;
         private IEnumerable<ResponseOption> responseOptionItemsSource;
+        private IInterpretedEnOceanModbusGateway gateway;
         #endregion
-    
-		public void Undo() { }
-		public void Redo() { }
-		public void Copy() { }
-		public void Paste() { }
-		public void Cut() { }
-		public void Delete() { }
-}
+
+        private void Gateway_DataRefreshed(object sender, DataRefreshedEventArgs e)
+        {
+            Dispatcher.BeginInvoke(new Action(UpdateChannels));
+        }
+
+        // Channels is rebuilt only when the rows to show are others.
+        private void UpdateChannels()
+        {
+            foreach (var row in channels)
+            {
+                row.Update();
+            }
+            var shown = channels.Where(row => EmptyVisible || !row.IsEmpty).ToList();
+            if (Channels == null || !shown.SequenceEqual(Channels))
+            {
+                Channels = new ObservableCollection<TxChannelViewM>(shown);
+                PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(nameof(Channels)));
+            }
+        }
+
+        private void DataGrid_Channels_SelectionChanged(object sender, SelectionChangedEventArgs e)
+        {
+            SelectedChannelListener?.NotifySelectionChanged(this, DataGrid_Channels.SelectedItems.Cast<TxChannelViewM>().Select(row => row.Channel).ToList());
+        }
+
+        public void Undo() { }
+        public void Redo() { }
+        public void Copy() { }
+        public void Paste() { }
+        public void Cut() { }
+
+        public void Delete()
+        {
+            foreach (int channel in SelectedChannelListener.SelectedChannels)
+            {
+                Gateway.TxChannels[channel - 1].Clear();
+            }
+            Gateway.CommitChanges();
+        }
+    }
 
 }
