@@ -92,7 +92,15 @@ namespace EnOceanTools
 			DeviceListTable.Gateway = content;
 			GatewaySettingsTable.Gateway = content;
 			NewDeviceUserControl.Gateway = content;
-			TelegramLogUserControl.Gateway = content;
+			if (isEditor)
+			{
+				// The gateway hands its telegrams to one log: the main window's.
+				TelegramLogArea.Visibility = Visibility.Collapsed;
+			}
+			else
+			{
+				TelegramLogUserControl.Gateway = content;
+			}
 
 			BindCommands();
 			tabCtrl_Document.SelectionChanged += (s, e) =>
@@ -301,8 +309,11 @@ namespace EnOceanTools
 				}
 				catch (Exception ex)
 				{
-					TextBlock_StatusInfo.Text = ex.Message;
-					await Task.Delay(1000);
+					if (!cancellation.IsCancellationRequested)
+					{
+						TextBlock_StatusInfo.Text = ex.Message;
+						await Task.Delay(1000);
+					}
 				}
 			}
 		}
