@@ -65,12 +65,22 @@ namespace EnOceanTools
 			var content = Document.Content;
 			rxSelectedChannelListener = new SelectedChannelListener();
 			txSelectedChannelListener = new SelectedChannelListener();
-			rxChannelInterpreter = new RxChannelInterpreter { SelectedChannelListener = rxSelectedChannelListener, Gateway = content };
-			txChannelInterpreter = new TxChannelInterpreter { SelectedChannelListener = txSelectedChannelListener, Gateway = content };
-			rxChannelConfigurer = new RxChannelConfigurer(rxSelectedChannelListener) { Gateway = content };
-			txChannelConfigurer = new TxChannelConfigurer(txSelectedChannelListener) { Gateway = content };
-			rxChannelInterpreter.ClosedRequested += (s, e) => ConfigurationArea.Content = null;
-			txChannelInterpreter.ClosedRequested += (s, e) => ConfigurationArea.Content = null;
+			if (isEditor)
+			{
+				rxChannelConfigurer = new RxChannelConfigurer(rxSelectedChannelListener) { Gateway = content };
+				txChannelConfigurer = new TxChannelConfigurer(txSelectedChannelListener) { Gateway = content };
+				RxChannelsTable.ChannelConfigurer = rxChannelConfigurer;
+				TxChannelsTable.ChannelConfigurer = txChannelConfigurer;
+				DeviceListTable.RxChannelConfigurer = rxChannelConfigurer;
+				DeviceListTable.TxChannelConfigurer = txChannelConfigurer;
+			}
+			else
+			{
+				rxChannelInterpreter = new RxChannelInterpreter { SelectedChannelListener = rxSelectedChannelListener, Gateway = content };
+				txChannelInterpreter = new TxChannelInterpreter { SelectedChannelListener = txSelectedChannelListener, Gateway = content };
+				rxChannelInterpreter.ClosedRequested += (s, e) => ConfigurationArea.Content = null;
+				txChannelInterpreter.ClosedRequested += (s, e) => ConfigurationArea.Content = null;
+			}
 			rxSelectedChannelListener.SelectionChanged += (s, e) => ConfigurationArea.Content = IsEditor ? rxChannelConfigurer : rxChannelInterpreter;
 			txSelectedChannelListener.SelectionChanged += (s, e) => ConfigurationArea.Content = IsEditor ? txChannelConfigurer : txChannelInterpreter;
 
@@ -79,13 +89,6 @@ namespace EnOceanTools
 			TxChannelsTable.SelectedChannelListener = txSelectedChannelListener;
 			DeviceListTable.RxSelectedChannelListener = rxSelectedChannelListener;
 			DeviceListTable.TxSelectedChannelListener = txSelectedChannelListener;
-			if (isEditor)
-			{
-				RxChannelsTable.ChannelConfigurer = rxChannelConfigurer;
-				TxChannelsTable.ChannelConfigurer = txChannelConfigurer;
-				DeviceListTable.RxChannelConfigurer = rxChannelConfigurer;
-				DeviceListTable.TxChannelConfigurer = txChannelConfigurer;
-			}
 			RxChannelsTable.Gateway = content;
 			RxChannelsRawTable.Gateway = content;
 			TxChannelsTable.Gateway = content;
