@@ -73,6 +73,12 @@ namespace EnOceanTools
 				TxChannelsTable.ChannelConfigurer = txChannelConfigurer;
 				DeviceListTable.RxChannelConfigurer = rxChannelConfigurer;
 				DeviceListTable.TxChannelConfigurer = txChannelConfigurer;
+				foreach (var configurer in new ChannelConfigurer[] { rxChannelConfigurer, txChannelConfigurer })
+				{
+					// The user applies or cancels an edit before choosing another channel.
+					configurer.EditingStarted += (s, e) => DataArea.IsEnabled = false;
+					configurer.EditingStopped += (s, e) => DataArea.IsEnabled = true;
+				}
 			}
 			else
 			{
@@ -98,7 +104,8 @@ namespace EnOceanTools
 			if (isEditor)
 			{
 				// The gateway hands its telegrams to one log: the main window's.
-				TelegramLogArea.Visibility = Visibility.Collapsed;
+				TelegramLogArea.Visibility = Splitter_TelegramLog.Visibility = Visibility.Collapsed;
+				Grid.SetRowSpan(DataArea, 3);
 			}
 			else
 			{

@@ -27,6 +27,9 @@ namespace EnOceanTools.Views
 		protected ChannelConfigurer(ISelectedChannelListener listener, string idLabel)
 		{
 			InitializeComponent();
+			// Hooked in code: from XAML, the loader would need Edited's exact
+			// SelectionChangedEventHandler signature.
+			EepSelector_Eep.SelectionChanged += Edited;
 			TextBlock_Id.Text = idLabel;
 			SelectedChannelListener = listener;
 			SelectedChannelListener.SelectionChanged += (sender, e) => Reload();

@@ -40,28 +40,9 @@ namespace EnOceanTools.Views
 
 		public ObservableCollection<DeviceViewM> Devices { get; set; }
 		public ISelectedChannelListener RxSelectedChannelListener { get; set; }
-		/// <summary>
-		/// Set in editor windows: while one edits, the tree is disabled so the selection stays.
-		/// </summary>
-		public IChannelEditor RxChannelConfigurer
-		{
-			get { return rxChannelConfigurer; }
-			set
-			{
-				rxChannelConfigurer = value;
-				DisableWhileEditing(value);
-			}
-		}
+		public IChannelEditor RxChannelConfigurer { get; set; }
 		public ISelectedChannelListener TxSelectedChannelListener { get; set; }
-		public IChannelEditor TxChannelConfigurer
-		{
-			get { return txChannelConfigurer; }
-			set
-			{
-				txChannelConfigurer = value;
-				DisableWhileEditing(value);
-			}
-		}
+		public IChannelEditor TxChannelConfigurer { get; set; }
 
 		public IInterpretedEnOceanModbusGateway Gateway
 		{
@@ -111,12 +92,6 @@ namespace EnOceanTools.Views
 				.Concat(gateway.TxChannels.Select(c => c.DestinationId))
 				.Where(id => emptyVisible || id != 0).Distinct().Select(id => new DeviceViewM(gateway, id)));
 			PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(nameof(Devices)));
-		}
-
-		private void DisableWhileEditing(IChannelEditor editor)
-		{
-			editor.EditingStarted += (s, e) => TreeView_DeviceList.IsEnabled = false;
-			editor.EditingStopped += (s, e) => TreeView_DeviceList.IsEnabled = true;
 		}
 
 		private void MI_EmptyVisible_Click(object sender, RoutedEventArgs e)

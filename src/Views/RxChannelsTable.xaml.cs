@@ -25,33 +25,9 @@ namespace EnOceanTools.Views
         /// Rows shown in the table. Each RxChannelViewM wraps one receive channel.
         /// </summary>
         public ObservableCollection<RxChannelViewM> Channels { get; set; }
-        public bool EmptyVisible
-        {
-            get { return emptyVisible; }
-            set
-            {
-                emptyVisible = value;
-                PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(nameof(EmptyVisible)));
-                if (channels != null)
-                {
-                    UpdateChannels();
-                }
-            }
-        }
+        public bool EmptyVisible { get; set; }
         public ISelectedChannelListener SelectedChannelListener { get; set; }
-        /// <summary>
-        /// Set in editor windows: while it edits, the grid is disabled so the selection stays.
-        /// </summary>
-        public IChannelEditor ChannelConfigurer
-        {
-            get { return channelEditor; }
-            set
-            {
-                channelEditor = value;
-                channelEditor.EditingStarted += (s, e) => DataGrid_Channels.IsEnabled = false;
-                channelEditor.EditingStopped += (s, e) => DataGrid_Channels.IsEnabled = true;
-            }
-        }
+        public IChannelEditor ChannelConfigurer { get; set; }
         public IInterpretedEnOceanModbusGateway Gateway
         {
             get { return gateway; }
@@ -72,7 +48,7 @@ namespace EnOceanTools.Views
         public RxChannelsTable()
         {
             InitializeComponent();
-            emptyVisible = true;
+            EmptyVisible = true;
             DataContext = this;
         }
 

@@ -21,33 +21,9 @@ namespace EnOceanTools.Views
     public partial class TxChannelsTable : UserControl, INotifyPropertyChanged, IEditingTarget
     {
         public ObservableCollection<TxChannelViewM> Channels { get; set; }
-        public bool EmptyVisible
-        {
-            get { return emptyVisible; }
-            set
-            {
-                emptyVisible = value;
-                PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(nameof(EmptyVisible)));
-                if (channels != null)
-                {
-                    UpdateChannels();
-                }
-            }
-        }
+        public bool EmptyVisible { get; set; }
         public ISelectedChannelListener SelectedChannelListener { get; set; }
-        /// <summary>
-        /// Set in editor windows: while it edits, the grid is disabled so the selection stays.
-        /// </summary>
-        public IChannelEditor ChannelConfigurer
-        {
-            get { return channelEditor; }
-            set
-            {
-                channelEditor = value;
-                channelEditor.EditingStarted += (s, e) => DataGrid_Channels.IsEnabled = false;
-                channelEditor.EditingStopped += (s, e) => DataGrid_Channels.IsEnabled = true;
-            }
-        }
+        public IChannelEditor ChannelConfigurer { get; set; }
         public IInterpretedEnOceanModbusGateway Gateway
         {
             get { return gateway; }
@@ -104,7 +80,7 @@ namespace EnOceanTools.Views
         public TxChannelsTable()
         {
             InitializeComponent();
-            emptyVisible = true;
+            EmptyVisible = true;
             DataContext = this;
         }
 
