@@ -1,4 +1,5 @@
 using System;
+using System.ComponentModel;
 using System.Configuration;
 using System.Diagnostics;
 using System.IO;
@@ -156,7 +157,7 @@ namespace EnOceanTools
 			Bind(CustomCommands.Disconnect, communicator.Disconnect, () => communicator.IsConnected);
 			Bind(CustomCommands.CommunicationSettings, () => new CommSettingWindow { Owner = this }.ShowDialog());
 			Bind(CustomCommands.ShowSettings, () => tabCtrl_Document.SelectedItem = GatewaySettingsTable.Parent);
-			Bind(CustomCommands.ShowManual, () => Open(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "README.md")));
+			Bind(CustomCommands.ShowManual, ShowManual);
 		}
 
 		private void Bind(ICommand command, Action execute, Func<bool> canExecute = null)
@@ -172,6 +173,21 @@ namespace EnOceanTools
 		internal static void Open(string target)
 		{
 			Process.Start(new ProcessStartInfo(target) { UseShellExecute = true });
+		}
+
+		/// <summary>
+		/// Opens the manual beside the exe in Notepad, which every Windows has.
+		/// </summary>
+		private void ShowManual()
+		{
+			try
+			{
+				Process.Start(new ProcessStartInfo("notepad.exe") { ArgumentList = { Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "README.md") } });
+			}
+			catch (Win32Exception ex)
+			{
+				MessageBox.Show(this, ex.Message, Title, MessageBoxButton.OK, MessageBoxImage.Error);
+			}
 		}
 
 		private void OpenEditor(IDocumentContainer container)

@@ -14,7 +14,7 @@ namespace EnOceanTools.Communication
     /// </summary>
     public sealed class ModbusRTUCommunicator : Communicator, IModbusMaster
     {
-        static readonly string[] LineSettings = { "PortName", "BaudRate", "DataBits", "Parity", "StopBits" };
+        static readonly string[] lineSettings = { "PortName", "BaudRate", "DataBits", "Parity", "StopBits" };
         SerialPort port;
         IModbusSerialMaster modbusMaster;
         readonly object synchronizor;
@@ -33,6 +33,11 @@ namespace EnOceanTools.Communication
         {
             lock (synchronizor)
             {
+                // A second Connect, while one is open or opening, keeps that port.
+                if (modbusMaster != null)
+                {
+                    return;
+                }
                 slaveAddress = (byte)SettingsProvider["SlaveAddress"];
                 port = new SerialPort((string)SettingsProvider["PortName"], (int)SettingsProvider["BaudRate"],
                     (Parity)SettingsProvider["Parity"], (int)SettingsProvider["DataBits"], (StopBits)SettingsProvider["StopBits"])
@@ -71,7 +76,7 @@ namespace EnOceanTools.Communication
                     slaveAddress = (byte)SettingsProvider["SlaveAddress"];
                 }
             }
-            else if (Array.IndexOf(LineSettings, e.PropertyName) >= 0)
+            else if (Array.IndexOf(lineSettings, e.PropertyName) >= 0)
             {
                 // Reconnects with the new values; a failure leaves Status at Error with its message.
                 Disconnect();

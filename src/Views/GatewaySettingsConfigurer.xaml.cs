@@ -6,46 +6,35 @@ using Firvena.Gateway;
 namespace EnOceanTools.Views
 {
 	/// <summary>
-	/// Writes what the gateway lets be set; the fields are read when the gateway is set or the
-	/// control is shown.
+	/// Writes what the gateway lets be set; the fields are read again on each refresh, unless the
+	/// user is editing them.
 	/// </summary>
 	public partial class GatewaySettingsConfigurer : UserControl
 	{
-		private IInterpretedEnOceanModbusGateway gateway;
-
 		public GatewaySettingsConfigurer()
 		{
 			InitializeComponent();
-			Loaded += (s, e) => ReadSettings();
 		}
 
-		public IInterpretedEnOceanModbusGateway Gateway
-		{
-			get { return gateway; }
-			set
-			{
-				gateway = value;
-				ReadSettings();
-			}
-		}
+		public IInterpretedEnOceanModbusGateway Gateway { get; set; }
 
-		private void ReadSettings()
+		internal void ReadSettings()
 		{
-			if (gateway == null)
+			if (IsKeyboardFocusWithin)
 			{
 				return;
 			}
-			TextBox_Repeater.Text = gateway.Settings.Repeater.ToString();
-			CheckBox_LearnMode.IsChecked = gateway.Settings.LearnMode;
-			CheckBox_CrcSwitch.IsChecked = gateway.Settings.CrcSwitch;
-			TextBox_Command.Text = gateway.Settings.Command.ToString();
+			TextBox_Repeater.Text = Gateway.Settings.Repeater.ToString();
+			CheckBox_LearnMode.IsChecked = Gateway.Settings.LearnMode;
+			CheckBox_CrcSwitch.IsChecked = Gateway.Settings.CrcSwitch;
+			TextBox_Command.Text = Gateway.Settings.Command.ToString();
 		}
 
 		private void Button_Write_Click(object sender, RoutedEventArgs e)
 		{
 			try
 			{
-				gateway.WriteSettings(ushort.Parse(TextBox_Repeater.Text), CheckBox_LearnMode.IsChecked == true,
+				Gateway.WriteSettings(ushort.Parse(TextBox_Repeater.Text), CheckBox_LearnMode.IsChecked == true,
 					CheckBox_CrcSwitch.IsChecked == true, ushort.Parse(TextBox_Command.Text));
 			}
 			catch (Exception ex)

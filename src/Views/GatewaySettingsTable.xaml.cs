@@ -65,6 +65,7 @@ namespace EnOceanTools.Views
 				"Learn mode: " + g.LearnMode, "CRC switch: " + g.CrcSwitch, "Command: " + g.Command,
 				"Command result: " + g.CommandResult, "New device: " + g.NewDevice
 			};
+			UserControl_GatewaySettings.ReadSettings();
 			PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(string.Empty));
 		}
 
