@@ -214,7 +214,7 @@ namespace EnOceanTools
 			try
 			{
 				var file = new FileManager<GatewayConfigurationFile>().Load(dialog.FileName);
-				Document.Content.Configuration = file.Data.ConfigurationData as GatewayConfiguration ?? throw new InvalidDataException("The file holds no gateway configuration.");
+				Document.Content.Configuration = file.Data.ConfigurationData as GatewayConfiguration ?? throw new InvalidDataException("このファイルにはゲートウェイの設定がありません。");
 				Document.FileName = file.FileName;
 			}
 			catch (Exception ex) when (ex is IOException || ex is InvalidDataException || ex is UnauthorizedAccessException)
@@ -344,10 +344,15 @@ namespace EnOceanTools
 			}
 		}
 
+		/// <summary>
+		/// The status text of each ConnectionStates value, in the enum's order.
+		/// </summary>
+		private static readonly string[] connectionStateTexts = { "接続中", "接続済み", "切断中", "未接続", "エラー" };
+
 		private void ShowStatus()
 		{
 			var status = communicator.Status;
-			TextBlock_StatusInfo.Text = status == null ? "" : status.ConnectionState + " " + status.ErrorMessage;
+			TextBlock_StatusInfo.Text = status == null ? "" : connectionStateTexts[(int)status.ConnectionState] + " " + status.ErrorMessage;
 		}
 
 		private void RestorePlacement()

@@ -8,12 +8,6 @@ namespace EnOceanTools.About
 		private readonly string _text;
 		private readonly string _uri;
 
-		public Link(string text, string uri)
-		{
-			Text = text;
-			Uri = uri;
-		}
-
 		public string Text
 		{
 			get;

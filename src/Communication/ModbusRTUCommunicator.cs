@@ -107,7 +107,7 @@ namespace EnOceanTools.Communication
             {
                 if (modbusMaster == null)
                 {
-                    throw new InvalidOperationException("Not connected.");
+                    throw new InvalidOperationException("接続されていません。");
                 }
                 Count(1, 0, 0);
                 try

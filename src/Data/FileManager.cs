@@ -35,7 +35,9 @@ namespace EnOceanTools.Data
         public File Save(string fileName, T data)
         {
             using (var stream = new FileStream(fileName, FileMode.Create))
+            {
                 new XmlSerializer(typeof(T)).Serialize(stream, data);
+            }
             return new File(data, fileName);
         }
 

@@ -28,7 +28,9 @@ namespace EnOceanTools.Resources
 		private EepDatabase()
 		{
 			using (var stream = typeof(EepDatabase).Assembly.GetManifestResourceStream("EnOceanTools.Resources.EepDatabase.xml"))
+			{
 				eepDatabase = XDocument.Load(stream);
+			}
 		}
 
 		public IEnumerable<NumberTitleItem> GetRorgs()

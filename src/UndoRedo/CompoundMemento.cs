@@ -26,7 +26,9 @@ namespace UndoRedo
 		{
 			var inverse = new List<IMemento<T>>();
 			for (int i = mementos.Count - 1; i >= 0; i--)
+			{
 				inverse.Add(mementos[i].Apply(target));
+			}
 			return new CompoundMemento<T>(inverse);
 		}
 	}

@@ -42,10 +42,14 @@ namespace EnOceanTools.Views
 			set
 			{
 				if (gateway != null)
+				{
 					gateway.DataRefreshed -= Gateway_DataRefreshed;
+				}
 				gateway = value;
 				if (gateway != null)
+				{
 					gateway.DataRefreshed += Gateway_DataRefreshed;
+				}
 				Reload();
 			}
 		}
@@ -64,7 +68,13 @@ namespace EnOceanTools.Views
 
 		private void Gateway_DataRefreshed(object sender, DataRefreshedEventArgs e)
 		{
-			Dispatcher.BeginInvoke(new Action(() => { if (!IsEditing) Load(); }));
+			Dispatcher.BeginInvoke(new Action(() =>
+			{
+				if (!IsEditing)
+				{
+					Load();
+				}
+			}));
 		}
 
 		private void Load()
@@ -72,7 +82,9 @@ namespace EnOceanTools.Views
 			var channel = Channel;
 			IsEnabled = channel != null;
 			if (channel == null)
+			{
 				return;
+			}
 			loading = true;
 			TextBox_Label.Text = channel.Label;
 			TextBox_Id.Text = GetId(channel).ToString("X8");
@@ -89,7 +101,9 @@ namespace EnOceanTools.Views
 		private void SetEditing(bool editing)
 		{
 			if (IsEditing == editing)
+			{
 				return;
+			}
 			IsEditing = editing;
 			Button_Apply.IsEnabled = Button_Cancel.IsEnabled = editing;
 			(editing ? EditingStarted : EditingStopped)?.Invoke(this, EventArgs.Empty);
@@ -98,7 +112,9 @@ namespace EnOceanTools.Views
 		private void Edited(object sender, RoutedEventArgs e)
 		{
 			if (!loading)
+			{
 				SetEditing(true);
+			}
 		}
 
 		private void Button_Apply_Click(object sender, RoutedEventArgs e)

@@ -101,12 +101,18 @@ namespace EnOceanTools.Views
         {
             e.Handled = true;
             if (suppressSelectionChanged)
+            {
                 return;
+            }
             int newRorg = Number(ComboBox_Rorg), newFunc = Number(ComboBox_Func), newType = Number(ComboBox_Type);
             if (sender == ComboBox_Rorg)
+            {
                 newFunc = eepDatabase.GetFuncs(newRorg).Select(i => i.Number).FirstOrDefault();
+            }
             if (sender != ComboBox_Type)
+            {
                 newType = eepDatabase.GetTypes(newRorg, newFunc).Select(i => i.Number).FirstOrDefault();
+            }
             SetEep(newRorg, newFunc, newType);
             SelectionChanged?.Invoke(this, e);
         }

@@ -39,7 +39,7 @@ namespace EnOceanTools.Views
 			}
 			catch (Exception ex)
 			{
-				MessageBox.Show(ex.Message, "Gateway settings", MessageBoxButton.OK, MessageBoxImage.Error);
+				MessageBox.Show(ex.Message, "ゲートウェイ設定", MessageBoxButton.OK, MessageBoxImage.Error);
 			}
 		}
 	}

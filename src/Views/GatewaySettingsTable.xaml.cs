@@ -60,10 +60,10 @@ namespace EnOceanTools.Views
 			var g = GatewaySettings = new GatewaySettingsView(gateway);
 			SettingsStrings = new ObservableCollection<string>
 			{
-				"SW version: " + g.SWVersion, "HW version: " + g.HWVersion, "Transceiver: " + g.Transceiver,
-				"RS485: " + g.RS485, "RS232: " + g.RS232, "USB: " + g.USB, "Repeater: " + g.Repeater,
-				"Learn mode: " + g.LearnMode, "CRC switch: " + g.CrcSwitch, "Command: " + g.Command,
-				"Command result: " + g.CommandResult, "New device: " + g.NewDevice
+				"SW バージョン: " + g.SWVersion, "HW バージョン: " + g.HWVersion, "トランシーバ: " + g.Transceiver,
+				"RS485: " + g.RS485, "RS232: " + g.RS232, "USB: " + g.USB, "リピータ: " + g.Repeater,
+				"ラーンモード: " + g.LearnMode, "CRC スイッチ: " + g.CrcSwitch, "コマンド: " + g.Command,
+				"コマンド結果: " + g.CommandResult, "新しいデバイス: " + g.NewDevice
 			};
 			UserControl_GatewaySettings.ReadSettings();
 			PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(string.Empty));

@@ -45,7 +45,7 @@ namespace EnOceanTools.Views
 			Visibility = device == null ? Visibility.Collapsed : Visibility.Visible;
 			if (device != null)
 			{
-				TextBlock_NewDevice.Text = string.Format("New device: {0:X8}  {1}  {2}", device.Id,
+				TextBlock_NewDevice.Text = string.Format("新しいデバイス: {0:X8}  {1}  {2}", device.Id,
 					EepDatabase.ToEep(device.Rorg, device.Func, device.Type), EepDatabase.Default.GetTitle(device.Rorg, device.Func, device.Type));
 			}
 		}

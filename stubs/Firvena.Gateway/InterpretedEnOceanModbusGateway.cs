@@ -50,9 +50,13 @@ namespace Firvena.Gateway
         {
             this.master = master;
             for (int i = 0; i < RxChannelCount; i++)
+            {
                 rxChannels[i] = new RxChannel { Number = i + 1, Values = Enumerable.Range(0, 6).Select(_ => new Value(0)).ToArray() };
+            }
             for (int i = 0; i < TxChannelCount; i++)
+            {
                 txChannels[i] = new TxChannel { Number = i + 1, Values = Enumerable.Range(0, 7).Select(_ => new Value(0)).ToArray() };
+            }
         }
 
         public event EventHandler<DataRefreshedEventArgs> DataRefreshed;
@@ -67,21 +71,35 @@ namespace Firvena.Gateway
             {
                 var configuration = new GatewayConfiguration();
                 foreach (var c in rxChannels)
+                {
                     configuration.RxChannels.Add(new ChannelConfiguration { Number = c.Number, Label = c.Label, Id = c.SenderId, Rorg = c.Rorg, Func = c.Func, Type = c.Type });
+                }
                 foreach (var c in txChannels)
+                {
                     configuration.TxChannels.Add(new ChannelConfiguration { Number = c.Number, Label = c.Label, Id = c.DestinationId, Rorg = c.Rorg, Func = c.Func, Type = c.Type, ResponseOption = c.ResponseOption });
+                }
                 return configuration;
             }
             set
             {
                 lock (sync)
                 {
-                    foreach (var c in rxChannels) c.Clear();
-                    foreach (var c in txChannels) c.Clear();
+                    foreach (var c in rxChannels)
+                    {
+                        c.Clear();
+                    }
+                    foreach (var c in txChannels)
+                    {
+                        c.Clear();
+                    }
                     foreach (var cc in value.RxChannels.Where(cc => cc.Number >= 1 && cc.Number <= RxChannelCount))
+                    {
                         Apply(rxChannels[cc.Number - 1], cc, cc.Id, 0, cc.ResponseOption);
+                    }
                     foreach (var cc in value.TxChannels.Where(cc => cc.Number >= 1 && cc.Number <= TxChannelCount))
+                    {
                         Apply(txChannels[cc.Number - 1], cc, 0, cc.Id, cc.ResponseOption);
+                    }
                 }
                 OnDataRefreshed(DataRefreshedType.Loaded);
             }
@@ -113,7 +131,9 @@ namespace Firvena.Gateway
                 }
             }
             if (changed)
+            {
                 OnDataRefreshed(DataRefreshedType.NewDataRecieved);
+            }
         }
 
         public void Refresh()
@@ -154,7 +174,9 @@ namespace Firvena.Gateway
                 ReadTelegrams();
             }
             if (changed)
+            {
                 OnDataRefreshed(DataRefreshedType.NewDataRecieved);
+            }
         }
 
         public void Upload(GatewayConfiguration configuration, IProgress<int> progress, CancellationToken cancellationToken)
@@ -222,7 +244,9 @@ namespace Firvena.Gateway
         {
             var result = new List<ushort>(count);
             for (int done = 0; done < count; done += MaxRead)
+            {
                 result.AddRange(Master.ReadHoldingRegisters((ushort)(start + done), (ushort)Math.Min(MaxRead, count - done)));
+            }
             return result.ToArray();
         }
 

@@ -1,5 +1,5 @@
 // Stand-in for the gateway device: a Modbus RTU slave on a serial port that keeps an array of
-// holding registers and answers reads (0x03) and writes (0x06, 0x10) from it. Frames for other
+// holding registers and answers reads (0x03) and writes (0x10) from it. Frames for other
 // slave addresses get no answer. The register map is written at the top of
 // stubs/Firvena.Gateway/InterpretedEnOceanModbusGateway.cs.
 // By hand: socat -d -d pty,raw,echo=0 pty,raw,echo=0, then
@@ -55,7 +55,7 @@ namespace GatewayStandIn
                     byte[] head = ReadBytes(2);
                     byte[] rest = head[1] switch
                     {
-                        0x03 or 0x06 => ReadBytes(6),
+                        0x03 => ReadBytes(6),
                         0x10 => ReadBytes(5) is var h ? h.Concat(ReadBytes(h[4] + 2)).ToArray() : null,
                         _ => null
                     };
@@ -66,7 +66,9 @@ namespace GatewayStandIn
                     }
                     byte[] frame = head.Concat(rest).ToArray();
                     if (!ModbusUtility.CalculateCrc(frame[..^2]).SequenceEqual(frame[^2..]) || frame[0] != slaveAddress)
+                    {
                         continue;
+                    }
                     Reply(Answer(frame));
                 }
                 catch (TimeoutException)
@@ -82,10 +84,10 @@ namespace GatewayStandIn
         {
             int address = frame[2] << 8 | frame[3], count = frame[4] << 8 | frame[5];
             byte function = frame[1];
-            if (function == 0x06)
-                count = 1;
             if (count < 1 || address + count > Registers.Length)
+            {
                 return new byte[] { slaveAddress, (byte)(function | 0x80), 2 };
+            }
             lock (Registers)
             {
                 switch (function)
@@ -93,12 +95,11 @@ namespace GatewayStandIn
                     case 0x03:
                         return new byte[] { slaveAddress, function, (byte)(count * 2) }
                             .Concat(Registers.Skip(address).Take(count).SelectMany(r => new[] { (byte)(r >> 8), (byte)r })).ToArray();
-                    case 0x06:
-                        Registers[address] = (ushort)(frame[4] << 8 | frame[5]);
-                        return frame[..6];
                     default:
                         for (int i = 0; i < count; i++)
+                        {
                             Registers[address + i] = (ushort)(frame[7 + 2 * i] << 8 | frame[8 + 2 * i]);
+                        }
                         return frame[..6];
                 }
             }
@@ -114,7 +115,9 @@ namespace GatewayStandIn
         {
             var buffer = new byte[count];
             for (int done = 0; done < count;)
+            {
                 done += port.Read(buffer, done, count - done);
+            }
             return buffer;
         }
 

@@ -33,7 +33,9 @@ namespace NModbus.Utility
             {
                 crc ^= b;
                 for (int i = 0; i < 8; i++)
+                {
                     crc = (crc & 1) != 0 ? (ushort)((crc >> 1) ^ 0xA001) : (ushort)(crc >> 1);
+                }
             }
             return new[] { (byte)crc, (byte)(crc >> 8) };
         }
@@ -54,12 +56,7 @@ namespace NModbus
         public SlaveException(byte functionCode, byte slaveExceptionCode)
             : base($"Function 0x{functionCode:X2}: slave exception code {slaveExceptionCode}.")
         {
-            FunctionCode = functionCode;
-            SlaveExceptionCode = slaveExceptionCode;
         }
-
-        public byte FunctionCode { get; }
-        public byte SlaveExceptionCode { get; }
     }
 
     public class ModbusFactory
@@ -84,7 +81,9 @@ namespace NModbus
             byte[] reply = Request(slaveAddress, 0x03, new[] { Hi(startAddress), Lo(startAddress), Hi(numberOfPoints), Lo(numberOfPoints) },
                 header => 3 + header[2] + 2);
             if (reply[2] != numberOfPoints * 2)
+            {
                 throw new IOException($"Expected {numberOfPoints * 2} data bytes, got {reply[2]}.");
+            }
             return Enumerable.Range(0, numberOfPoints).Select(i => (ushort)(reply[3 + 2 * i] << 8 | reply[4 + 2 * i])).ToArray();
         }
 
@@ -94,7 +93,9 @@ namespace NModbus
                 .Concat(data.SelectMany(d => new[] { Hi(d), Lo(d) })).ToArray();
             byte[] reply = Request(slaveAddress, 0x10, pdu, header => 8);
             if ((reply[2] << 8 | reply[3]) != startAddress || (reply[4] << 8 | reply[5]) != data.Length)
+            {
                 throw new IOException("The reply does not echo the written range.");
+            }
         }
 
         /// <summary>Sends one frame and reads its reply; replyLength tells the whole reply's length from its first three bytes.</summary>
@@ -109,13 +110,21 @@ namespace NModbus
             int length = (header[1] & 0x80) != 0 ? 5 : replyLength(header);
             byte[] reply = header.Concat(ReadExactly(length - 3)).ToArray();
             if (!ModbusUtility.CalculateCrc(reply.Take(length - 2).ToArray()).SequenceEqual(reply.Skip(length - 2)))
+            {
                 throw new IOException("The reply has a wrong CRC.");
+            }
             if (reply[0] != slaveAddress)
+            {
                 throw new IOException($"The reply comes from slave {reply[0]}, not {slaveAddress}.");
+            }
             if (reply[1] == (function | 0x80))
+            {
                 throw new SlaveException(function, reply[2]);
+            }
             if (reply[1] != function)
+            {
                 throw new IOException($"The reply has function 0x{reply[1]:X2}, not 0x{function:X2}.");
+            }
             return reply;
         }
 
@@ -123,7 +132,9 @@ namespace NModbus
         {
             var buffer = new byte[count];
             for (int done = 0; done < count;)
+            {
                 done += stream.Read(buffer, done, count - done);
+            }
             return buffer;
         }
 
