@@ -36,7 +36,8 @@ namespace EnOceanTools.Views
 			UpdatePorts();
 			ComboBox_Ports.SelectionChanged += (s, e) =>
 			{
-				if (ComboBox_Ports.SelectedItem is string portName)
+				// Only a port other than the setting's is written: each write reconnects an open link.
+				if (ComboBox_Ports.SelectedItem is string portName && portName != settings.PortName)
 				{
 					settings.PortName = portName;
 				}
