@@ -61,11 +61,12 @@ namespace EnOceanTools.Communication
         }
 
         /// <summary>
-        /// While connected, a new slave address is taken and a changed line setting reopens the port.
+        /// While connected or connecting, a new slave address is taken and a changed line setting
+        /// reopens the port.
         /// </summary>
         protected override void OnSettingsChanged(object sender, PropertyChangedEventArgs e)
         {
-            if (!IsConnected)
+            if (!IsConnected && Status.ConnectionState != ConnectionStates.Connecting)
             {
                 return;
             }
