@@ -203,7 +203,7 @@ namespace Firvena.Gateway
 
         public void WriteSettings(ushort repeater, bool learnMode, bool crcSwitch, ushort command)
         {
-            Write((ushort)(SettingsBase + 6), new ushort[] { repeater, (ushort)(learnMode ? 1 : 0), (ushort)(crcSwitch ? 1 : 0), command });
+            Write(SettingsBase + 6, new ushort[] { repeater, (ushort)(learnMode ? 1 : 0), (ushort)(crcSwitch ? 1 : 0), command });
         }
 
         void ReadTelegrams()

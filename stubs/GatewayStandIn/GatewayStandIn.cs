@@ -5,7 +5,6 @@
 // By hand: socat -d -d pty,raw,echo=0 pty,raw,echo=0, then
 //   dotnet run --project stubs/GatewayStandIn -- /dev/pts/N [slave address] [baud rate]
 using System;
-using System.IO;
 using System.IO.Ports;
 using System.Linq;
 using System.Threading;
