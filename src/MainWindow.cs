@@ -294,7 +294,7 @@ namespace EnOceanTools
 			}
 		}
 
-		private void OnCommunicatorPropertyChanged(object sender, System.ComponentModel.PropertyChangedEventArgs e)
+		private void OnCommunicatorPropertyChanged(object sender, PropertyChangedEventArgs e)
 		{
 			Dispatcher.BeginInvoke(new Action(() =>
 			{
@@ -399,7 +399,7 @@ namespace EnOceanTools
 		/// A running operation keeps the window open; otherwise the placement is kept and polling
 		/// ends.
 		/// </summary>
-		protected override void OnClosing(System.ComponentModel.CancelEventArgs e)
+		protected override void OnClosing(CancelEventArgs e)
 		{
 			if (isBusy)
 			{

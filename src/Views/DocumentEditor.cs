@@ -1,4 +1,5 @@
 using System.Diagnostics.CodeAnalysis;
+using EnOceanTools.Data;
 using Firvena.Gateway;
 
 namespace EnOceanTools.Views
@@ -16,7 +17,7 @@ namespace EnOceanTools.Views
         /// <summary>
         /// Prepares an editor window on the given document, owned by the window that opens it.
         /// </summary>
-        public DocumentEditor(MainWindow window, IGateway gateway, EnOceanTools.Data.IDocumentContainer documentContainer)
+        public DocumentEditor(MainWindow window, IGateway gateway, IDocumentContainer documentContainer)
         {
             this.window = window;
             this.gateway = gateway;

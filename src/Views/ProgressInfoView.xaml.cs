@@ -3,6 +3,7 @@ using System.Threading;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Threading;
+using EnOceanTools.Data;
 using EnOceanTools.Views;
 
 namespace EnOceanTools.Views
@@ -42,7 +43,7 @@ namespace EnOceanTools.Views
 		/// <summary>
 		/// Shows the label and percentage of the running operation; ignored once the view is closed.
 		/// </summary>
-		public void ShowProgress(EnOceanTools.Data.ProgressInfo progressInfo)
+		public void ShowProgress(ProgressInfo progressInfo)
 		{
 			if (isClosed)
 			{

@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using System.Threading;
 using System.Threading.Tasks;
@@ -64,7 +65,7 @@ namespace EnOceanTools.Tests
             public void Add(TelegramLogItem item) { items.Add(item); }
         }
 
-        sealed class SyncProgress : System.IProgress<int>
+        sealed class SyncProgress : IProgress<int>
         {
             readonly List<int> values;
             public SyncProgress(List<int> values) { this.values = values; }
